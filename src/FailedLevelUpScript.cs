@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class FailedLevelUpScript : MonoBehaviour 
+{ 
+    public GameObject m_objNoticeWeaphoneLevelUp;
+
+	// Use this for initialization
+	void Start () 
+    {	
+        GunData m_cGun = GameManager.instance.GetGunData(string.Empty);
+
+
+        // This is the kill count from the mission just failed; it is added on top of the weapon's
+        // saved total.
+        int LastTotalKill = ZombieManagerScript.ResultGameData.iCountZombieKill;      
+        
+        // Saved kills are loaded before the sum, so the total builds on the stored count and not
+        // on a stale in-memory value.
+        m_cGun.LoadKill();
+        int Kill = m_cGun.TotalKill + LastTotalKill;
+
+        // Levels before and after are worked out from the old and new totals; TotalKill is
+        // overwritten only after that.
+        int iLastLevel  = m_cGun.GetLevel(m_cGun.TotalKill);
+        int iCurLevel = m_cGun.GetLevel(Kill);
+
+        
+        m_cGun.TotalKill = Kill;
+        m_cGun.SaveTotalKill();
+
+        // 레벨업 팝업내용변경        
+        TextMesh txtWeapone = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_WeaponName").GetComponent<TextMesh>();    
+        txtWeapone.text = m_cGun.strName;
+
+        TextMesh txtLevel = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumWeaponLv").GetComponent<TextMesh>();    
+        txtLevel.text = m_cGun.Level.ToString();
+
+        TextMesh txtDamage = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumDamage").GetComponent<TextMesh>();    
+        txtDamage.text = m_cGun.fDamage.ToString();
+
+        TextMesh txtRate = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumRate").GetComponent<TextMesh>();    
+        txtRate.text = m_cGun.ShootingSpeed().ToString();              
+     
+        TextMesh txtCartridge = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumCartridge").GetComponent<TextMesh>();    
+        txtCartridge.text = m_cGun.iBullet.ToString();       
+        
+        TextMesh txtDuration = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumDuration").GetComponent<TextMesh>();    
+        txtDuration.text = m_cGun.fDuration.ToString(); 
+    }
+
+    private void Update() 
+    {        
+        for(int i = 0 ; i < iPhoneToMouse.touchCount ; ++i)
+        {
+            iPhoneToMouse.pos screen = iPhoneToMouse.GetTouch(i);                        
+            if(screen.phase == TouchPhase.Ended)
+            {
+                RaycastHit hit;
+                Vector3 posTouch = (Vector3)screen.position;
+                Ray ray = Camera.main.ScreenPointToRay(posTouch);
+
+                if (Physics.Raycast(ray, out hit))
+                {  
+                    if("UI_popup_ok" == hit.collider.gameObject.name)
+                    {                       
+                        // The flag marks the failed mission for the store scene loaded next.
+                        GameManager.instance.m_bMissionFailed = true;
+                        Application.LoadLevel("store");
+                    }
+                }    
+            }
+        }	
+    }
+}
