@@ -1,0 +1,13 @@
+/// <summary>
+/// The kinds of achievement, in the order of the achievements list.
+/// </summary>
+public enum ACHIEVEMENT_TYPE
+{
+	ACHIEVEMENT_TOTALKILL,
+	ACHIEVEMENT_HEADSHOT,
+	ACHIEVEMENT_HEADSHOTCOMBO,
+	ACHIEVEMENT_HELLWAVEKILL,
+	ACHIEVEMENT_SRANK,
+	ACHIEVEMENT_GUNCOLLECT,
+	ACHIEVEMENT_GUNMASTER
+}

@@ -1,0 +1,2 @@
+// Stand-in for the Android banner plugin's banner kinds.
+public enum AdMobAndroidAd { BOTTOM }

@@ -1,0 +1,4 @@
+// Stand-in for Game Center achievement metadata.
+public class GameCenterAchievementMetadata
+{
+}

@@ -1,0 +1,4 @@
+// Stand-in for a Game Center leaderboard.
+public class GameCenterLeaderboard
+{
+}

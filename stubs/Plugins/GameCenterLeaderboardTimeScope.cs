@@ -1,0 +1,2 @@
+// Stand-in for the Game Center time scopes.
+public enum GameCenterLeaderboardTimeScope { Today, Week, AllTime }

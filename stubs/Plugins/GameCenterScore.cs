@@ -1,0 +1,6 @@
+// Stand-in for a Game Center score.
+public class GameCenterScore
+{
+	public string category;
+	public int rank;
+}

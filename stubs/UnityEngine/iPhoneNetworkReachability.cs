@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.iPhoneNetworkReachability.
+namespace UnityEngine
+{
+	public enum iPhoneNetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaWiFiNetwork }
+}
