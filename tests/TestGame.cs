@@ -34,10 +34,9 @@ public static class TestGame
 		Engine.Step(2);
 	}
 
-	/// <summary>Loads a scene as the editor does, after the program's start, and runs it for a second.</summary>
+	/// <summary>Loads a scene as the editor does and runs it for a second.</summary>
 	public static void Open(string strScene)
 	{
-		Start();
 		Engine.LoadScene(strScene);
 		Engine.Step(60);
 	}

@@ -38,7 +38,7 @@ public class TinyXmlReader
 			if (isOpeningTag)
 			{
 				int iNext = m_strXml.IndexOf('<', m_iPos);
-				content = (iNext < 0 ? m_strXml.Substring(m_iPos) : m_strXml.Substring(m_iPos, iNext - m_iPos)).Trim()
+				content = (iNext < 0 ? m_strXml.Substring(m_iPos) : m_strXml.Substring(m_iPos, iNext - m_iPos))
 					.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&amp;", "&");
 			}
 			return true;

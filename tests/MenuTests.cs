@@ -1,0 +1,176 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start and the menu: first and later visits, paging, guns, buttons, the back key.
+/// </summary>
+public class MenuTests
+{
+	private const float FIRST_X = 240f;
+
+	/// <summary>The menu after its first-visit glide, with the daily quest closed.</summary>
+	private static void Menu()
+	{
+		TestGame.Start();
+		Engine.Step(120);
+		Assert.True(Engine.Tap("UI_popup_ok"));
+	}
+
+	private static float CameraX() { return Camera.main.transform.position.x; }
+
+	[Fact]
+	public void StartOpensTheMenuWithBillingReady()
+	{
+		TestGame.Start();
+		Assert.Equal("Select", Engine.SceneName);
+		Assert.True(GameSetting.instance.CAN_ITEM);
+		TestGame.NoErrors();
+	}
+
+	[Fact]
+	public void FirstVisitGlidesThenShowsDailyQuestAndNotices()
+	{
+		TestGame.Fresh();
+		GameManager.instance.GetGunData("AK-47").Purchase = true;
+		Engine.LoadScene("Loading");
+		Engine.Step(3);
+		Assert.True(CameraX() > FIRST_X + GameSetting.SCREEN_WIDTH * 5);
+		Assert.True(TestGame.Logged("NotificationObjective"));
+		Assert.True(TestGame.Logged("NotificationAchievement"));
+		Assert.False(TestGame.Shown("Text_Quest1"));
+
+		Engine.Step(120);
+		Assert.Equal(FIRST_X, CameraX());
+		Assert.StartsWith("Kill zombies today: 0 / 300", TestGame.Text("Text_Quest1"));
+		Assert.True(Engine.Tap("UI_popup_ok"));
+		Assert.True(TestGame.Script<SelectManagerScript>("SelectCamera").enabled);
+		TestGame.NoErrors();
+	}
+
+	[Fact]
+	public void LaterVisitKeepsThePage()
+	{
+		Menu();
+		Engine.Drag(-300);
+		Engine.Step(30);
+		Engine.LoadScene("Select");
+		Engine.Step(30);
+		Assert.Equal(FIRST_X + GameSetting.SCREEN_WIDTH, CameraX());
+		Assert.True(TestGame.Script<SelectManagerScript>("SelectCamera").enabled);
+	}
+
+	[Fact]
+	public void PagesFlipByFlickOrLongDragAndSpringBackOtherwise()
+	{
+		Menu();
+		Engine.Drag(-100);
+		Engine.Step(30);
+		Assert.Equal(FIRST_X + GameSetting.SCREEN_WIDTH, CameraX());
+
+		Vector2 vStart = new Vector2(267f, 160f);
+		Engine.SetTouch(vStart, TouchPhase.Began, new Vector2(0f, 0f));
+		Engine.Step(60);
+		Engine.SetTouch(vStart + new Vector2(100f, 0f), TouchPhase.Moved, new Vector2(0f, 0f));
+		Engine.Step(60);
+		Engine.SetTouch(vStart + new Vector2(100f, 0f), TouchPhase.Ended, new Vector2(0f, 0f));
+		Engine.Step(30);
+		Assert.Equal(FIRST_X + GameSetting.SCREEN_WIDTH, CameraX());
+
+		Engine.SetTouch(vStart, TouchPhase.Began, new Vector2(0f, 0f));
+		Engine.Step(60);
+		Engine.SetTouch(vStart + new Vector2(300f, 0f), TouchPhase.Moved, new Vector2(0f, 0f));
+		Engine.Step(60);
+		Engine.SetTouch(vStart + new Vector2(300f, 0f), TouchPhase.Ended, new Vector2(0f, 0f));
+		Engine.Step(30);
+		Assert.Equal(FIRST_X, CameraX());
+	}
+
+	[Fact]
+	public void HellGateShortcutGlidesToTheLastPage()
+	{
+		Menu();
+		Assert.True(Engine.Tap("btnMoveHellGate"));
+		Engine.Step(60);
+		Assert.Equal(SelectManagerScript.LAST_POSITION.x, CameraX());
+		Assert.True(TestGame.Logged("SendMessage Play has no receiver! (UpdateNotice)"));
+	}
+
+	[Theory]
+	[InlineData("AN-94", "Win this gun in the lottery!")]
+	[InlineData("AK-47", "Clear the boss of set 1 to open this set.")]
+	[InlineData("MP5", "Complete the Expert objectives to unlock this gun.")]
+	public void LockedGunShowsWhyInTheMessageBox(string strGun, string strMessage)
+	{
+		Menu();
+		Engine.Drag(-300);
+		Engine.Step(30);
+		if (strGun == "AK-47") { Engine.Drag(-300); Engine.Step(30); }
+		Assert.True(Engine.Tap(strGun));
+		Assert.Equal(strMessage, TestGame.Text("Text_Message"));
+		Assert.True(TestGame.Shown("UI_popup_ok"));
+		Assert.True(Engine.Tap("UI_popup_ok"));
+		Assert.False(TestGame.Shown("Text_Message"));
+		Assert.True(TestGame.Logged("SendMessage SetPopUp has no receiver! (ControlBar)"));
+	}
+
+	[Fact]
+	public void OpenGunHandsOffToItsInformation()
+	{
+		Menu();
+		Engine.Drag(-300);
+		Engine.Step(30);
+		Assert.True(Engine.Tap("M1911"));
+		Assert.Equal("M1911", GameManager.instance.strGun);
+		Assert.Equal(1, GameManager.instance.Set);
+		Assert.True(TestGame.Logged("SendMessage OnStart has no receiver! (GunInfoPopUp)"));
+		Assert.False(TestGame.Script<SelectManagerScript>("SelectCamera").enabled);
+	}
+
+	[Fact]
+	public void MenuButtonsDoTheirJobs()
+	{
+		Menu();
+		Assert.True(Engine.Tap("btnHellGate"));
+		Assert.Equal(Language.Get("popup_limithellgate"), TestGame.Text("Text_Message"));
+		Assert.True(Engine.Tap("UI_popup_ok"));
+
+		Assert.True(Engine.Tap("title_sound_off"));
+		Assert.False(GameManager.instance.SoundOnOFF);
+		Assert.True(TestGame.Shown("title_sound_off"));
+		Assert.True(Engine.Tap("Rate"));
+		Assert.True(Engine.Tap("title_FeedBack"));
+		Assert.True(Engine.Tap("Like"));
+		Assert.True(TestGame.Logged("askForReviewNow"));
+		Assert.True(TestGame.Logged("showEmailComposer"));
+		Assert.True(TestGame.Logged("showWebView"));
+
+		Assert.True(Engine.Tap("title_achievements"));
+		Engine.Step();
+		Assert.Equal("0 / 50", TestGame.Text("Text_NumAchievements"));
+		Assert.True(Engine.Tap("UI_popup_quit"));
+		Assert.Null(GameObject.Find("Achievementspopup(Clone)"));
+		Assert.True(Engine.Tap("title_Gacha"));
+		Assert.NotNull(GameObject.Find("Gachapon(Clone)"));
+		Assert.True(Engine.Tap("Quit"));
+		Assert.True(Engine.Tap("title_store"));
+		Engine.Step(2);
+		Assert.Equal("store", Engine.SceneName);
+		TestGame.NoErrors();
+	}
+
+	[Fact]
+	public void BackKeyAsksAndYesQuits()
+	{
+		Menu();
+		Engine.SetKey(KeyCode.Escape);
+		Engine.Step();
+		Assert.True(TestGame.Logged("showAlert Quit"));
+		Assert.True(EtceteraAndroid.PressAlertButton("No"));
+		Assert.False(Engine.HasQuit);
+		Engine.SetKey(KeyCode.Escape);
+		Engine.Step();
+		Assert.True(EtceteraAndroid.PressAlertButton("Yes"));
+		Assert.True(Engine.HasQuit);
+	}
+}
