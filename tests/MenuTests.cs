@@ -5,8 +5,11 @@ using Xunit;
 /// <summary>
 /// The start and the menu: first and later visits, paging, guns, buttons, the back key.
 /// </summary>
-public class MenuTests
+public class MenuTests : System.IDisposable
 {
+	/// <summary>No script threw along the way.</summary>
+	public void Dispose() { TestGame.NoErrors(); }
+
 	private const float FIRST_X = 240f;
 
 	/// <summary>The menu after its first-visit glide, with the daily quest closed.</summary>
@@ -25,7 +28,6 @@ public class MenuTests
 		TestGame.Start();
 		Assert.Equal("Select", Engine.SceneName);
 		Assert.True(GameSetting.instance.CAN_ITEM);
-		TestGame.NoErrors();
 	}
 
 	[Fact]
@@ -45,7 +47,6 @@ public class MenuTests
 		Assert.StartsWith("Kill zombies today: 0 / 300", TestGame.Text("Text_Quest1"));
 		Assert.True(Engine.Tap("UI_popup_ok"));
 		Assert.True(TestGame.Script<SelectManagerScript>("SelectCamera").enabled);
-		TestGame.NoErrors();
 	}
 
 	[Fact]
@@ -156,7 +157,6 @@ public class MenuTests
 		Assert.True(Engine.Tap("title_store"));
 		Engine.Step(2);
 		Assert.Equal("store", Engine.SceneName);
-		TestGame.NoErrors();
 	}
 
 	[Fact]

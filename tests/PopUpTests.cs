@@ -4,8 +4,11 @@ using Xunit;
 /// <summary>
 /// The lottery, its result, and the achievements list, opened from the menu.
 /// </summary>
-public class PopUpTests
+public class PopUpTests : System.IDisposable
 {
+	/// <summary>No script threw along the way.</summary>
+	public void Dispose() { TestGame.NoErrors(); }
+
 	private static void MenuWithGp(int iGp)
 	{
 		TestGame.Start();
@@ -32,7 +35,6 @@ public class PopUpTests
 		Assert.NotNull(GameObject.Find("Gachapon_result(Clone)"));
 		Assert.True(GameManager.instance.BlitTime + GameManager.instance.Grenade >= 5);
 		Assert.Matches("^(Bullet Time|Grenade) x[0-9]+$", TestGame.Text("Text_Benefit"));
-		TestGame.NoErrors();
 	}
 
 	[Fact]

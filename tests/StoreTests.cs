@@ -4,8 +4,11 @@ using Xunit;
 /// <summary>
 /// The store: slots, scrolling, buying, the failed-round path, and its bullet time and Gp popups.
 /// </summary>
-public class StoreTests
+public class StoreTests : System.IDisposable
 {
+	/// <summary>No script threw along the way.</summary>
+	public void Dispose() { TestGame.NoErrors(); }
+
 	private const float SLOT0_X = 240f;
 	private const float ITEM_INTERVAL = 480f;
 
@@ -41,7 +44,6 @@ public class StoreTests
 		for (int i = 0; i <= 10; i++) Assert.NotNull(GameObject.Find("Slot" + i));
 		Assert.Equal("1234", TestGame.Text("Text_NumGp"));
 		Assert.False(TestGame.Shown("Revenge"));
-		TestGame.NoErrors();
 	}
 
 	[Fact]

@@ -130,7 +130,14 @@ namespace UnityEngine
 			Write("Scene " + SceneName + " loaded");
 			List<GameObject> listRoot = Layout.Build(strFile);
 			foreach (GameObject obj in listRoot) Enter(obj);
-			foreach (GameObject obj in listRoot) if (obj.activeInHierarchy) Wake(obj);
+			s_listBehaviour.Sort((a, b) => a.m_iOrder.CompareTo(b.m_iOrder));
+			foreach (MonoBehaviour mb in s_listBehaviour.ToArray())
+			{
+				if (mb.m_bDestroyed || mb.m_bAwake || !mb.gameObject.activeInHierarchy) continue;
+				mb.m_bAwake = true;
+				Call(mb, "Awake");
+				if (mb.enabled && !mb.m_bDestroyed) Call(mb, "OnEnable");
+			}
 			return true;
 		}
 

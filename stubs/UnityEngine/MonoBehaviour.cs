@@ -5,6 +5,9 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
+		private static int s_iCreated;
+		/// <summary>Creation order: a layout's scripts wake and start in the order it lists them.</summary>
+		internal int m_iOrder = ++s_iCreated;
 		internal bool m_bAwake;
 		internal bool m_bStarted;
 
