@@ -32,16 +32,7 @@ public class PopUpDailyQuestScript : MonoBehaviour
 
 	void Update()
 	{
-		bool bOk = Input.GetKeyDown(KeyCode.Escape);
-		if (0 < iPhoneToMouse.touchCount && iPhoneToMouse.GetTouch(0).phase == TouchPhase.Ended)
-		{
-			RaycastHit hit;
-			Ray ray = Camera.main.ScreenPointToRay(iPhoneToMouse.GetTouch(0).position);
-			if (Physics.Raycast(ray, out hit) && "UI_popup_ok" == hit.collider.gameObject.name)
-				bOk = true;
-		}
-
-		if (bOk)
+		if (PopUpScript.PressedOk())
 		{
 			m_objControl.SendMessage("SetPopUp");
 			Destroy(gameObject);

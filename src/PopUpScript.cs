@@ -41,18 +41,27 @@ public class PopUpScript : MonoBehaviour
 		transform.FindChild("Text_Message").GetComponent<ExText>().SetText(strText);
 	}
 
-	void Update()
+	/// <summary>
+	/// Whether this frame's touch let go on an OK button (UI_popup_ok), or the back key was pressed.
+	/// </summary>
+	public static bool PressedOk()
 	{
-		bool bOk = Input.GetKeyDown(KeyCode.Escape);
+		if (Input.GetKeyDown(KeyCode.Escape))
+			return true;
+
 		if (0 < iPhoneToMouse.touchCount && iPhoneToMouse.GetTouch(0).phase == TouchPhase.Ended)
 		{
 			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(iPhoneToMouse.GetTouch(0).position);
 			if (Physics.Raycast(ray, out hit) && "UI_popup_ok" == hit.collider.gameObject.name)
-				bOk = true;
+				return true;
 		}
+		return false;
+	}
 
-		if (bOk)
+	void Update()
+	{
+		if (PressedOk())
 		{
 			SetEnable(false);
 			m_objControl.SendMessage("SetPopUp");

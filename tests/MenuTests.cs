@@ -20,6 +20,18 @@ public class MenuTests : System.IDisposable
 		Assert.True(Engine.Tap("UI_popup_ok"));
 	}
 
+	/// <summary>A swipe held a second before and after it moves, too slow for a flick.</summary>
+	private static void SlowDrag(float fDeltaX)
+	{
+		Vector2 vStart = new Vector2(267f, 160f);
+		Engine.SetTouch(vStart, TouchPhase.Began, new Vector2(0f, 0f));
+		Engine.Step(60);
+		Engine.SetTouch(vStart + new Vector2(fDeltaX, 0f), TouchPhase.Moved, new Vector2(0f, 0f));
+		Engine.Step(60);
+		Engine.SetTouch(vStart + new Vector2(fDeltaX, 0f), TouchPhase.Ended, new Vector2(0f, 0f));
+		Engine.Step(30);
+	}
+
 	private static float CameraX() { return Camera.main.transform.position.x; }
 
 	[Fact]
@@ -69,21 +81,9 @@ public class MenuTests : System.IDisposable
 		Engine.Step(30);
 		Assert.Equal(FIRST_X + GameSetting.SCREEN_WIDTH, CameraX());
 
-		Vector2 vStart = new Vector2(267f, 160f);
-		Engine.SetTouch(vStart, TouchPhase.Began, new Vector2(0f, 0f));
-		Engine.Step(60);
-		Engine.SetTouch(vStart + new Vector2(100f, 0f), TouchPhase.Moved, new Vector2(0f, 0f));
-		Engine.Step(60);
-		Engine.SetTouch(vStart + new Vector2(100f, 0f), TouchPhase.Ended, new Vector2(0f, 0f));
-		Engine.Step(30);
+		SlowDrag(100f);
 		Assert.Equal(FIRST_X + GameSetting.SCREEN_WIDTH, CameraX());
-
-		Engine.SetTouch(vStart, TouchPhase.Began, new Vector2(0f, 0f));
-		Engine.Step(60);
-		Engine.SetTouch(vStart + new Vector2(300f, 0f), TouchPhase.Moved, new Vector2(0f, 0f));
-		Engine.Step(60);
-		Engine.SetTouch(vStart + new Vector2(300f, 0f), TouchPhase.Ended, new Vector2(0f, 0f));
-		Engine.Step(30);
+		SlowDrag(300f);
 		Assert.Equal(FIRST_X, CameraX());
 	}
 

@@ -358,14 +358,14 @@ namespace UnityEngine
 		#endregion
 
 		#region .. [For the host and tests] ..
-		/// <summary>Touches the active object of that name (one that can be touched first), else a visible one showing that text, where it is on screen, and lets go.</summary>
+		/// <summary>Touches the active object of that name (one on screen that can be touched first), else a visible one showing that text, where it is on screen, and lets go.</summary>
 		public static bool Tap(string strName)
 		{
 			GameObject obj = GameObject.Find(strName);
 			foreach (GameObject each in Objects())
 			{
 				Collider col = each.GetComponent<Collider>();
-				if (each.activeInHierarchy && col != null && col.enabled && PathMatches(each, strName)) { obj = each; break; }
+				if (each.activeInHierarchy && col != null && col.enabled && PathMatches(each, strName) && OnScreen(each)) { obj = each; break; }
 			}
 			if (obj == null)
 				foreach (GameObject each in Objects())
@@ -378,6 +378,12 @@ namespace UnityEngine
 			SetTouch(vPoint, TouchPhase.Ended, new Vector2(0f, 0f));
 			Step();
 			return true;
+		}
+
+		private static bool OnScreen(GameObject obj)
+		{
+			Vector3 vScreen = Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(obj.transform.position);
+			return vScreen.x >= 0 && vScreen.x <= Screen.width && vScreen.y >= 0 && vScreen.y <= Screen.height;
 		}
 
 		/// <summary>A sideways swipe of fDeltaX pixels across the middle of the screen, over six frames.</summary>
