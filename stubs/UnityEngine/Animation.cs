@@ -12,9 +12,6 @@ namespace UnityEngine
 		private string m_strClip;
 		private float m_fTime;
 
-		public bool isPlaying { get { return m_strClip != null; } }
-		public string clip { get { return m_strClip; } }
-
 		public void Play() { if (m_strDefault != null) Play(m_strDefault); }
 
 		public void Play(string strClip)

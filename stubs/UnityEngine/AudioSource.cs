@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine.AudioSource: plays nothing, remembers the last clip played.
+// Stand-in for UnityEngine.AudioSource: plays nothing.
 namespace UnityEngine
 {
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public AudioClip lastPlayed;
-
-		public void Play() { lastPlayed = clip; }
+		public void Play() { }
 	}
 }

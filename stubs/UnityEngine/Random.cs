@@ -3,10 +3,7 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		private static System.Random s_Random = new System.Random();
-
-		/// <summary>Seeds the draws, for a run that must repeat.</summary>
-		public static void Seed(int iSeed) { s_Random = new System.Random(iSeed); }
+		private static readonly System.Random s_Random = new System.Random();
 
 		public static int RandomRange(int iMin, int iMax) { return iMax <= iMin ? iMin : s_Random.Next(iMin, iMax); }
 		public static float RandomRange(float fMin, float fMax) { return fMin + (float)s_Random.NextDouble() * (fMax - fMin); }

@@ -5,6 +5,5 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return timeScale / 60f; } }
-		public static float time { get { return Engine.s_fTime; } }
 	}
 }
