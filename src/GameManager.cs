@@ -164,6 +164,11 @@ public class GameManager
 		return listRecord;
 	}
 
+	private float ParseFloat(string strValue)
+	{
+		return float.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
 	private void LoadData()
 	{
 		foreach (Dictionary<string, string> rec in ReadRecords(GameSetting.instance.STR_ITEMDATA, ITEM_FILE_TAG))
@@ -171,7 +176,7 @@ public class GameManager
 			SItem sItem = new SItem();
 			sItem.iType = int.Parse(rec["Type"]);
 			sItem.iId = int.Parse(rec["Id"]);
-			sItem.fRate = float.Parse(rec["Rate"], System.Globalization.CultureInfo.InvariantCulture);
+			sItem.fRate = ParseFloat(rec["Rate"]);
 			sItem.bConsume = rec["Consume"] == "1";
 			sItem.strProductID = rec["ProductID"];
 			sItem.strPrice = rec["Price"];
@@ -189,11 +194,11 @@ public class GameManager
 			gun.iDifficulty = int.Parse(rec["Difficulty"]);
 			gun.bDefault = rec["Default"] == "1";
 			gun.arrLevelKill = Array.ConvertAll(rec["Kill"].Split(','), int.Parse);
-			gun.fBaseDamage = float.Parse(rec["Damage"], System.Globalization.CultureInfo.InvariantCulture);
-			gun.fDamageUp = float.Parse(rec["DamageUp"], System.Globalization.CultureInfo.InvariantCulture);
-			gun.fRate = float.Parse(rec["Rate"], System.Globalization.CultureInfo.InvariantCulture);
+			gun.fBaseDamage = ParseFloat(rec["Damage"]);
+			gun.fDamageUp = ParseFloat(rec["DamageUp"]);
+			gun.fRate = ParseFloat(rec["Rate"]);
 			gun.iBullet = int.Parse(rec["Bullet"]);
-			gun.fDuration = float.Parse(rec["Duration"], System.Globalization.CultureInfo.InvariantCulture);
+			gun.fDuration = ParseFloat(rec["Duration"]);
 			gun.LoadKill();
 			m_listGun.Add(gun);
 		}
@@ -204,8 +209,8 @@ public class GameManager
 			lv.iId = int.Parse(rec["Id"]);
 			lv.iExp = int.Parse(rec["Exp"]);
 			lv.strLevel = rec["Name"];
-			lv.fPlusExp = float.Parse(rec["PlusExp"], System.Globalization.CultureInfo.InvariantCulture);
-			lv.fPlusHealth = float.Parse(rec["PlusHealth"], System.Globalization.CultureInfo.InvariantCulture);
+			lv.fPlusExp = ParseFloat(rec["PlusExp"]);
+			lv.fPlusHealth = ParseFloat(rec["PlusHealth"]);
 			m_listLevel.Add(lv);
 		}
 

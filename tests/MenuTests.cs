@@ -12,14 +12,6 @@ public class MenuTests : System.IDisposable
 
 	private const float FIRST_X = 240f;
 
-	/// <summary>The menu after its first-visit glide, with the daily quest closed.</summary>
-	private static void Menu()
-	{
-		TestGame.Start();
-		Engine.Step(120);
-		Assert.True(Engine.Tap("UI_popup_ok"));
-	}
-
 	/// <summary>A swipe held a second before and after it moves, too slow for a flick.</summary>
 	private static void SlowDrag(float fDeltaX)
 	{
@@ -64,7 +56,7 @@ public class MenuTests : System.IDisposable
 	[Fact]
 	public void LaterVisitKeepsThePage()
 	{
-		Menu();
+		TestGame.Menu();
 		Engine.Drag(-300);
 		Engine.Step(30);
 		Engine.LoadScene("Select");
@@ -76,7 +68,7 @@ public class MenuTests : System.IDisposable
 	[Fact]
 	public void PagesFlipByFlickOrLongDragAndSpringBackOtherwise()
 	{
-		Menu();
+		TestGame.Menu();
 		Engine.Drag(-100);
 		Engine.Step(30);
 		Assert.Equal(FIRST_X + GameSetting.SCREEN_WIDTH, CameraX());
@@ -90,7 +82,7 @@ public class MenuTests : System.IDisposable
 	[Fact]
 	public void HellGateShortcutGlidesToTheLastPage()
 	{
-		Menu();
+		TestGame.Menu();
 		Assert.True(Engine.Tap("btnMoveHellGate"));
 		Engine.Step(60);
 		Assert.Equal(SelectManagerScript.LAST_POSITION.x, CameraX());
@@ -103,7 +95,7 @@ public class MenuTests : System.IDisposable
 	[InlineData("MP5", "Complete the Expert objectives to unlock this gun.")]
 	public void LockedGunShowsWhyInTheMessageBox(string strGun, string strMessage)
 	{
-		Menu();
+		TestGame.Menu();
 		Engine.Drag(-300);
 		Engine.Step(30);
 		if (strGun == "AK-47") { Engine.Drag(-300); Engine.Step(30); }
@@ -118,7 +110,7 @@ public class MenuTests : System.IDisposable
 	[Fact]
 	public void OpenGunHandsOffToItsInformation()
 	{
-		Menu();
+		TestGame.Menu();
 		Engine.Drag(-300);
 		Engine.Step(30);
 		Assert.True(Engine.Tap("M1911"));
@@ -131,7 +123,7 @@ public class MenuTests : System.IDisposable
 	[Fact]
 	public void MenuButtonsDoTheirJobs()
 	{
-		Menu();
+		TestGame.Menu();
 		Assert.True(Engine.Tap("btnHellGate"));
 		Assert.Equal(Language.Get("popup_limithellgate"), TestGame.Text("Text_Message"));
 		Assert.True(Engine.Tap("UI_popup_ok"));
@@ -162,7 +154,7 @@ public class MenuTests : System.IDisposable
 	[Fact]
 	public void BackKeyAsksAndYesQuits()
 	{
-		Menu();
+		TestGame.Menu();
 		Engine.SetKey(KeyCode.Escape);
 		Engine.Step();
 		Assert.True(TestGame.Logged("showAlert Quit"));

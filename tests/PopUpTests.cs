@@ -11,24 +11,16 @@ public class PopUpTests : System.IDisposable
 
 	private static void MenuWithGp(int iGp)
 	{
-		TestGame.Start();
+		TestGame.Menu();
 		GameManager.instance.Gp = iGp;
-		Engine.Step(120);
-		Tap("UI_popup_ok");
-	}
-
-	private static void Tap(string strName)
-	{
-		Assert.True(Engine.Tap(strName));
-		Engine.Step();
 	}
 
 	[Fact]
 	public void DrawTakesGpAndGrantsThePrizeShown()
 	{
 		MenuWithGp(10000);
-		Tap("title_Gacha");
-		Tap("Buy");
+		TestGame.Tap("title_Gacha");
+		TestGame.Tap("Buy");
 		Assert.Equal(100, GameManager.instance.Gp);
 		Assert.Null(GameObject.Find("Gachapon_result(Clone)"));
 		Engine.Step(100);
@@ -41,8 +33,8 @@ public class PopUpTests : System.IDisposable
 	public void DrawShortOfGpOpensTheGpPopup()
 	{
 		MenuWithGp(9899);
-		Tap("title_Gacha");
-		Tap("Buy");
+		TestGame.Tap("title_Gacha");
+		TestGame.Tap("Buy");
 		Assert.Equal(9899, GameManager.instance.Gp);
 		Assert.NotNull(GameObject.Find("StorePopup_Gp(Clone)"));
 		Assert.False(TestGame.Shown("Buy"));
@@ -52,12 +44,12 @@ public class PopUpTests : System.IDisposable
 	public void ClosingTheResultLetsTheLotteryDrawAgain()
 	{
 		MenuWithGp(19800);
-		Tap("title_Gacha");
-		Tap("Buy");
+		TestGame.Tap("title_Gacha");
+		TestGame.Tap("Buy");
 		Engine.Step(100);
-		Tap("Gacha_button3");
+		TestGame.Tap("Gacha_button3");
 		Assert.Null(GameObject.Find("Gachapon_result(Clone)"));
-		Tap("Buy");
+		TestGame.Tap("Buy");
 		Assert.Equal(0, GameManager.instance.Gp);
 	}
 
@@ -67,7 +59,7 @@ public class PopUpTests : System.IDisposable
 		MenuWithGp(0);
 		GameManager.instance.GetAchieveData(ACHIEVEMENT_TYPE.ACHIEVEMENT_TOTALKILL)[0].Clear();
 		GameManager.instance.GetAchieveData(ACHIEVEMENT_TYPE.ACHIEVEMENT_SRANK)[4].Clear();
-		Tap("title_achievements");
+		TestGame.Tap("title_achievements");
 		Assert.Equal("2 / 50", TestGame.Text("Text_NumAchievements"));
 		Assert.Equal(100, System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<Transform>(GameObject.Find("AllElement").transform)));
 	}

@@ -14,12 +14,6 @@ public class ScreenTests : System.IDisposable
 
 	public ScreenTests() { TestGame.Start(); }
 
-	private static void Tap(string strName)
-	{
-		Assert.True(Engine.Tap(strName));
-		Engine.Step();
-	}
-
 	[Fact]
 	public void StageScreenShowsGradesAndLocksAndStartsStages()
 	{
@@ -31,25 +25,25 @@ public class ScreenTests : System.IDisposable
 		Assert.True(TestGame.Shown("Text_NumArea") && TestGame.Shown("Lock(Clone)"));
 		Assert.Equal("Lv. 1/5", TestGame.Text("Text_NumWeaponLv"));
 
-		Tap("2");
+		TestGame.Tap("2");
 		Assert.Equal(0, GameManager.instance.Stage);
 		Assert.True(TestGame.Logged("LoadLevel Game1"));
 
 		GameManager.instance.MissionPlayCount = 2;
 		TestGame.Open("mission");
-		Tap("2");
+		TestGame.Tap("2");
 		Assert.Equal(2, GameManager.instance.LastStage);
 
 		TestGame.Open("mission");
-		Tap("Locked");
+		TestGame.Tap("Locked");
 		Assert.Equal(2, GameManager.instance.LastStage);
 		for (int i = 0; i < 3; i++) { Engine.Drag(-300); Engine.Step(15); }
 		Assert.Equal(240f + 3 * 480f, Camera.main.transform.position.x);
-		Tap("UI_mission_hell");
+		TestGame.Tap("UI_mission_hell");
 		Assert.Equal(GameSetting.HELLWAVE_GAMESTAGE, GameManager.instance.Stage);
 
 		TestGame.Open("mission");
-		Tap("UI_mission_quit");
+		TestGame.Tap("UI_mission_quit");
 		Engine.Step();
 		Assert.Equal("Select", Engine.SceneName);
 	}
@@ -66,11 +60,11 @@ public class ScreenTests : System.IDisposable
 		Assert.Equal(1000, GameManager.instance.Gp);
 		Assert.False(TestGame.Script<MissionManagerScript>("MissionCamera").enabled);
 
-		Tap("Facebook");
+		TestGame.Tap("Facebook");
 		Assert.True(TestGame.Logged("FacebookAndroid.showFeedDialog New Rank Achieved"));
 		Assert.Equal(1100, GameManager.instance.Gp);
 		Assert.Equal("+100 Gp", TestGame.Text("FeedBonus(Clone)"));
-		Tap("UI_popup_ok");
+		TestGame.Tap("UI_popup_ok");
 		Assert.False(TestGame.Shown("Text_Lv"));
 		Assert.True(TestGame.Script<MissionManagerScript>("MissionCamera").enabled);
 
@@ -95,17 +89,17 @@ public class ScreenTests : System.IDisposable
 		Assert.NotNull(GameObject.Find("DailyQuestPopUp(Clone)"));
 		Assert.Equal(350, gm.BeforTodayTotalKill);
 
-		Tap("UI_popup_ok");
+		TestGame.Tap("UI_popup_ok");
 		Assert.True(TestGame.Logged("SendMessage SetScript has no receiver! (RewardPopUp)"));
 		GameObject.Find("Result").SendMessage("SetPopUp");
 		Engine.Step(120);
 		Assert.Equal(50f, GameObject.Find("UI_result_exp").transform.localScale.x, 2);
 
-		Tap("back2/Facebook");
-		Tap("back2/Twitter");
+		TestGame.Tap("back2/Facebook");
+		TestGame.Tap("back2/Twitter");
 		Assert.True(TestGame.Logged("TwitterAndroid.postUpdate I Killed 50 Zombies in the Hell Wave!"));
 		Assert.Equal(200, gm.Gp);
-		Tap("Quit");
+		TestGame.Tap("Quit");
 		Engine.Step();
 		Assert.Equal("mission", Engine.SceneName);
 	}
@@ -121,10 +115,10 @@ public class ScreenTests : System.IDisposable
 		Assert.Equal(new[] { 50, 30, 0 }, PlayerPrefsX.GetIntArray("PrivateAllRank")[0..3]);
 		Assert.Equal("YourRankBar", GameObject.Find("YourRankBar").name);
 
-		Tap("Store");
+		TestGame.Tap("Store");
 		Engine.Step();
 		Assert.Equal("store", Engine.SceneName);
-		Tap("Quit");
+		TestGame.Tap("Quit");
 		Engine.Step(2);
 		Assert.Equal("ResultHell", Engine.SceneName);
 		Assert.True(TestGame.Script<HellResultScript>("Result").enabled);
@@ -140,7 +134,7 @@ public class ScreenTests : System.IDisposable
 		Assert.Equal("2", TestGame.Text("Text_NumWeaponLv"));
 		Assert.Equal("12", TestGame.Text("Text_NumDamage"));
 		Assert.Equal("30", TestGame.Text("Text_NumCartridge"));
-		Tap("UI_popup_ok");
+		TestGame.Tap("UI_popup_ok");
 		Assert.Equal("store", Engine.SceneName);
 		Assert.True(TestGame.Shown("Revenge"));
 	}

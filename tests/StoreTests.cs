@@ -29,12 +29,6 @@ public class StoreTests : System.IDisposable
 		}
 	}
 
-	private static void Tap(string strName)
-	{
-		Assert.True(Engine.Tap(strName));
-		Engine.Step();
-	}
-
 	[Fact]
 	public void StoreOpensWithItsSlotsAndGp()
 	{
@@ -53,9 +47,9 @@ public class StoreTests : System.IDisposable
 		Engine.Drag(-300);
 		Engine.Step(15);
 		Assert.Equal(SLOT0_X - ITEM_INTERVAL, ListX());
-		Tap("Arrow_Right");
+		TestGame.Tap("Arrow_Right");
 		Engine.Step(15);
-		Tap("Arrow_Right");
+		TestGame.Tap("Arrow_Right");
 		Engine.Step(15);
 		Assert.Equal(SLOT0_X, ListX());
 	}
@@ -64,7 +58,7 @@ public class StoreTests : System.IDisposable
 	public void BuyingAsksBillingWhichGrantsNothingUnpaid()
 	{
 		StoreAt(0);
-		Tap("Slot0/Store_Buy");
+		TestGame.Tap("Slot0/Store_Buy");
 		Assert.True(TestGame.Logged("IABAndroid.purchaseProduct item_0_0 (unpaid)"));
 		Assert.False(GameManager.instance.GetItem(0, 0).Purchased);
 		Assert.False(TestGame.Shown("Text_SoldOut"));
@@ -75,10 +69,10 @@ public class StoreTests : System.IDisposable
 	{
 		GameManager.instance.GetItem(1, 0).Purchased = true;
 		StoreAt(1);
-		Tap("Slot1/Store_Equip");
+		TestGame.Tap("Slot1/Store_Equip");
 		Assert.True(GameManager.instance.GetItem(1, 0).Equip);
 		Assert.Equal("Unequip", TestGame.Text("Slot1/Store_Equip/Text_Equip"));
-		Tap("Slot1/Store_Equip");
+		TestGame.Tap("Slot1/Store_Equip");
 		Assert.False(GameManager.instance.GetItem(1, 0).Equip);
 	}
 
@@ -89,7 +83,7 @@ public class StoreTests : System.IDisposable
 	public void ConsumableSlotsOpenTheirPopups(int iSlot, string strButton, string strPopUp)
 	{
 		StoreAt(iSlot);
-		Tap(strButton);
+		TestGame.Tap(strButton);
 		Assert.NotNull(GameObject.Find(strPopUp));
 		Assert.False(TestGame.Script<StoreManagerScript>("SlotList").enabled);
 	}
@@ -109,9 +103,9 @@ public class StoreTests : System.IDisposable
 		Assert.True(TestGame.Shown("Revenge"));
 
 		GameObject.Find("SlotList").SendMessage("SetPopUp");
-		Tap("Revenge");
+		TestGame.Tap("Revenge");
 		Assert.True(TestGame.Logged("LoadLevel Game1"));
-		Tap("Quit");
+		TestGame.Tap("Quit");
 		Engine.Step();
 		Assert.Equal("mission", Engine.SceneName);
 		Assert.False(GameManager.instance.m_bMissionFailed);
@@ -122,24 +116,24 @@ public class StoreTests : System.IDisposable
 	{
 		GameManager.instance.Gp = 3000;
 		StoreAt(6);
-		Tap("Slot6/Store_Buy");
-		Tap("Store_Buy1");
+		TestGame.Tap("Slot6/Store_Buy");
+		TestGame.Tap("Store_Buy1");
 		Assert.Equal(500, GameManager.instance.Gp);
 		Assert.Equal(5, GameManager.instance.BlitTime);
 		Assert.Equal("5", TestGame.Text("SmallItem/Text_ItemText"));
-		Tap("Store_Buy1");
+		TestGame.Tap("Store_Buy1");
 		Assert.Equal(5, GameManager.instance.BlitTime);
-		Tap("Store_Buy2");
+		TestGame.Tap("Store_Buy2");
 		Assert.True(TestGame.Logged("purchaseProduct item_6_1 (unpaid)"));
 
-		Tap("Charge");
+		TestGame.Tap("Charge");
 		Assert.NotNull(GameObject.Find("StorePopup_Gp(Clone)"));
 		Assert.False(TestGame.Shown("Charge"));
-		Tap("Cancel");
+		TestGame.Tap("Cancel");
 		Engine.Step();
 		Assert.Null(GameObject.Find("StorePopup_Gp(Clone)"));
 		Assert.True(TestGame.Shown("Charge"));
-		Tap("Cancel");
+		TestGame.Tap("Cancel");
 		Engine.Step();
 		Assert.Null(GameObject.Find("StorePopup_BulletTime(Clone)"));
 		Assert.True(TestGame.Script<StoreManagerScript>("SlotList").enabled);
@@ -149,12 +143,12 @@ public class StoreTests : System.IDisposable
 	public void GpPopupAsksBillingForEachPackAndCancels()
 	{
 		StoreAt(8);
-		Tap("Slot8/Store_Buy");
+		TestGame.Tap("Slot8/Store_Buy");
 		Assert.Equal("$9.99", TestGame.Text("Store_Buy4/Text_ItemPrice"));
-		for (int i = 1; i <= 4; i++) Tap("Store_Buy" + i);
+		for (int i = 1; i <= 4; i++) TestGame.Tap("Store_Buy" + i);
 		for (int i = 1; i <= 4; i++) Assert.True(TestGame.Logged("purchaseProduct item_8_" + i + " (unpaid)"));
 		Assert.Equal(0, GameManager.instance.Gp);
-		Tap("Cancel");
+		TestGame.Tap("Cancel");
 		Engine.Step();
 		Assert.Null(GameObject.Find("StorePopup_Gp(Clone)"));
 		Assert.True(TestGame.Script<StoreManagerScript>("SlotList").enabled);

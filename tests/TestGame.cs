@@ -41,6 +41,21 @@ public static class TestGame
 		Engine.Step(60);
 	}
 
+	/// <summary>The menu after its first-visit glide, with the daily quest closed.</summary>
+	public static void Menu()
+	{
+		Start();
+		Engine.Step(120);
+		Tap("UI_popup_ok");
+	}
+
+	/// <summary>Taps an object and runs one more frame, so that what the tap opened has started.</summary>
+	public static void Tap(string strName)
+	{
+		Assert.True(Engine.Tap(strName));
+		Engine.Step();
+	}
+
 	public static bool Logged(string strPart) { return Engine.Log.Any(strLine => strLine.Contains(strPart)); }
 
 	public static void NoErrors() { Assert.DoesNotContain(Engine.Log, strLine => strLine.StartsWith("Exception")); }

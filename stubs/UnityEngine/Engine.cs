@@ -411,10 +411,10 @@ namespace UnityEngine
 				Renderer rend = obj.renderer;
 				if (!obj.activeInHierarchy || rend == null || !rend.enabled) continue;
 				string strLine = obj.name;
+				if (!OnScreen(obj)) continue;
 				if (cam != null)
 				{
 					Vector3 vScreen = cam.WorldToScreenPoint(obj.transform.position);
-					if (vScreen.x < 0 || vScreen.x > Screen.width || vScreen.y < 0 || vScreen.y > Screen.height) continue;
 					strLine += " @" + (int)vScreen.x + "," + (int)vScreen.y;
 				}
 				string strText = Text(obj);
