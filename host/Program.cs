@@ -8,7 +8,7 @@ using UnityEngine;
 Engine.OnLog = strLine => Console.WriteLine("  " + strLine);
 Engine.LoadScene(args.Length > 0 ? args[0] : "Loading");
 Engine.Step(60);
-Console.WriteLine("ready: tap NAME, drag DX, back, alert BUTTON, wait SECONDS, load SCENE, set TARGET VALUE, show, quit");
+Console.WriteLine("ready: tap NAME, drag DX [DY], back, alert BUTTON, wait SECONDS, load SCENE, set TARGET VALUE, show, quit");
 
 string strInput;
 while (!Engine.HasQuit && (strInput = Console.ReadLine()) != null)
@@ -23,7 +23,8 @@ while (!Engine.HasQuit && (strInput = Console.ReadLine()) != null)
 		if (!Engine.Tap(strArg)) Console.WriteLine("no active object " + strArg);
 		break;
 	case "drag":
-		Engine.Drag(float.Parse(strArg));
+		string[] arrDelta = strArg.Split(' ');
+		Engine.Drag(float.Parse(arrDelta[0]), arrDelta.Length > 1 ? float.Parse(arrDelta[1]) : 0f);
 		break;
 	case "back":
 		Engine.SetKey(KeyCode.Escape);
@@ -38,7 +39,10 @@ while (!Engine.HasQuit && (strInput = Console.ReadLine()) != null)
 		Engine.LoadScene(strArg);
 		break;
 	case "set":
-		Console.WriteLine(Set(strArg) ? "set " + strArg : "cannot set " + strArg);
+		bool bSet;
+		try { bSet = Set(strArg); }
+		catch (Exception) { bSet = false; }
+		Console.WriteLine(bSet ? "set " + strArg : "cannot set " + strArg);
 		break;
 	case "show":
 		foreach (string strLine in Engine.Show()) Console.WriteLine(strLine);
@@ -52,10 +56,12 @@ while (!Engine.HasQuit && (strInput = Console.ReadLine()) != null)
 	Engine.Step(iFrames);
 }
 
-// Stands in for the game round, which this code does not hold: writes a value it leaves behind.
+// Stands in for the game round, which this code does not hold: writes a value it leaves behind,
+// after the day check that would otherwise wipe today's kills.
 static bool Set(string strArg)
 {
 	string[] arrPart = strArg.Split(' ');
+	GameManager.instance.DailyQuestDayCheck();
 	if (arrPart[0] == "kills" && arrPart.Length == 2)
 	{
 		ZombieManagerScript.ResultGameData.iCountZombieKill = int.Parse(arrPart[1]);
@@ -66,6 +72,18 @@ static bool Set(string strArg)
 		// As the round saves a stage's grade for the current gun.
 		GRADE eGrade = (GRADE)Enum.Parse(typeof(GRADE), "GRADE_" + arrPart[2]);
 		PlayerPrefs.SetInt("Grade" + GameManager.instance.strGun + "_" + arrPart[1], (int)eGrade);
+		return true;
+	}
+	if (arrPart[0] == "objective" && arrPart.Length == 3)
+	{
+		// As ResultObjectiveScript.SetSuccess marks a group of a set (1-5) done.
+		foreach (ObjectiveData objData in GameManager.instance.GetArrayObjective(int.Parse(arrPart[1]) - 1, int.Parse(arrPart[2])))
+			objData.Success = true;
+		return true;
+	}
+	if (arrPart[0] == "MissionComplete" && arrPart.Length == 2)
+	{
+		MissionManagerScript.m_bMissionCompletePopUp = bool.Parse(arrPart[1]);
 		return true;
 	}
 	string[] arrRound = { "Gp", "UserExp", "CurrentHellWave", "CurrentHellWaveMaxKill", "CurrentHellKill", "TodayTotalKill", "MissionPlayCount", "OBJECTIVE_CLEAR" };

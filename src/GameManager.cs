@@ -631,10 +631,11 @@ public class GameManager
 	}
 
 	/// <summary>
-	/// Writes the Gp on the bonus object.
+	/// Writes the Gp on the bonus object and places it, from where it stands, in front of the camera.
 	/// </summary>
 	public void SetFeedBonus(GameObject objBonus, int iGp)
 	{
+		objBonus.transform.position = Camera.main.transform.position + objBonus.transform.position;
 		objBonus.GetComponent<TextMesh>().text = "+" + iGp.ToString() + " Gp";
 	}
 

@@ -31,6 +31,11 @@ public class ScreenTests : System.IDisposable
 
 		GameManager.instance.MissionPlayCount = 2;
 		TestGame.Open("mission");
+		TestGame.Tap("Tutorial");
+		Engine.Step();
+		Assert.Equal("mission", Engine.SceneName);
+		Assert.Equal(0, GameManager.instance.Stage);
+		TestGame.Open("mission");
 		TestGame.Tap("2");
 		Assert.Equal(2, GameManager.instance.LastStage);
 
@@ -53,6 +58,7 @@ public class ScreenTests : System.IDisposable
 	{
 		TestGame.CompleteSet(0);
 		GameManager.instance.UserExp = GameSetting.HELLGATE_MINLEVEL_EXP;
+		GameManager.instance.LastStage = 11;
 		TestGame.Open("mission");
 		Assert.Equal("Colonel", TestGame.Text("Text_Lv"));
 		Assert.Equal("EXP +16% / HP +8%", TestGame.Text("Text_LvBenefit"));
@@ -61,8 +67,9 @@ public class ScreenTests : System.IDisposable
 		Assert.False(TestGame.Script<MissionManagerScript>("MissionCamera").enabled);
 
 		TestGame.Tap("Facebook");
-		Assert.True(TestGame.Logged("FacebookAndroid.showFeedDialog New Rank Achieved"));
+		Assert.True(TestGame.Logged("I've Achieved Colonel Rank."));
 		Assert.Equal(1100, GameManager.instance.Gp);
+		Assert.True(TestGame.Shown("FeedBonus(Clone)"));
 		Assert.Equal("+100 Gp", TestGame.Text("FeedBonus(Clone)"));
 		TestGame.Tap("UI_popup_ok");
 		Assert.False(TestGame.Shown("Text_Lv"));
@@ -94,6 +101,7 @@ public class ScreenTests : System.IDisposable
 		GameObject.Find("Result").SendMessage("SetPopUp");
 		Engine.Step(120);
 		Assert.Equal(50f, GameObject.Find("UI_result_exp").transform.localScale.x, 2);
+		Assert.False(TestGame.Shown("GradeParticle"));
 
 		TestGame.Tap("back2/Facebook");
 		TestGame.Tap("back2/Twitter");

@@ -89,6 +89,21 @@ public class StoreTests : System.IDisposable
 	}
 
 	[Fact]
+	public void LotteryDrawnInTheStoreLeavesTheStoreBarShowingTheGpLeft()
+	{
+		GameManager.instance.Gp = 12000;
+		StoreAt(10);
+		TestGame.Tap("Store_Gacha");
+		TestGame.Tap("Buy");
+		Engine.Step(100);
+		TestGame.Tap("Gacha_button3");
+		TestGame.Tap("Quit");
+		Engine.Step();
+		Assert.Equal("2100", TestGame.Text("Text_NumGp"));
+		Assert.True(TestGame.Shown("SmallItem(Clone)"));
+	}
+
+	[Fact]
 	public void AfterAFailedRoundKillsAreAddedAndRevengeOrQuitLeave()
 	{
 		TestGame.Open("mission");

@@ -335,7 +335,7 @@ namespace UnityEngine
 				bReceived = true;
 				Invoke(mb, method, method.GetParameters().Length == 0 ? null : new object[] { bValue ? value : null });
 			}
-			if (!bReceived) Write("SendMessage " + strMethod + " has no receiver! (" + obj.name + ")");
+			if (!bReceived) Write("SendMessage " + strMethod + " has no receiver! (" + obj.name + ")" + (bValue && value != null ? ": " + value : string.Empty));
 		}
 
 		internal static object StartCoroutine(MonoBehaviour mb, IEnumerator body)
@@ -358,10 +358,10 @@ namespace UnityEngine
 		#endregion
 
 		#region .. [For the host and tests] ..
-		/// <summary>Touches the active object of that name (one on screen that can be touched first), else a visible one showing that text, where it is on screen, and lets go.</summary>
+		/// <summary>Touches an active object on screen of that name (one that can be touched first), else one showing that text, where it is, and lets go.</summary>
 		public static bool Tap(string strName)
 		{
-			GameObject obj = GameObject.Find(strName);
+			GameObject obj = null;
 			foreach (GameObject each in Objects())
 			{
 				Collider col = each.GetComponent<Collider>();
@@ -369,7 +369,7 @@ namespace UnityEngine
 			}
 			if (obj == null)
 				foreach (GameObject each in Objects())
-					if (each.activeInHierarchy && each.renderer != null && each.renderer.enabled && Text(each) == strName) { obj = each; break; }
+					if (each.activeInHierarchy && OnScreen(each) && (PathMatches(each, strName) || each.renderer != null && each.renderer.enabled && Text(each) == strName)) { obj = each; break; }
 			if (obj == null || Camera.main == null) return false;
 			Vector3 vScreen = Camera.main.WorldToScreenPoint(obj.transform.position);
 			Vector2 vPoint = new Vector2(vScreen.x, vScreen.y);
@@ -386,22 +386,22 @@ namespace UnityEngine
 			return vScreen.x >= 0 && vScreen.x <= Screen.width && vScreen.y >= 0 && vScreen.y <= Screen.height;
 		}
 
-		/// <summary>A sideways swipe of fDeltaX pixels across the middle of the screen, over six frames.</summary>
-		public static void Drag(float fDeltaX)
+		/// <summary>A swipe of fDeltaX pixels sideways and fDeltaY up, over six frames: from the middle of the screen, or of its left half when it goes up or down (where the hell result's ranking is).</summary>
+		public static void Drag(float fDeltaX, float fDeltaY = 0f)
 		{
-			Vector2 vStart = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			Vector2 vStart = new Vector2(Screen.width / (fDeltaY == 0f ? 2f : 4f), Screen.height / 2f);
 			SetTouch(vStart, TouchPhase.Began, new Vector2(0f, 0f));
 			Step();
 			for (int i = 1; i <= 5; i++)
 			{
-				SetTouch(vStart + new Vector2(fDeltaX * i / 5f, 0f), TouchPhase.Moved, new Vector2(fDeltaX / 5f, 0f));
+				SetTouch(vStart + new Vector2(fDeltaX * i / 5f, fDeltaY * i / 5f), TouchPhase.Moved, new Vector2(fDeltaX / 5f, fDeltaY / 5f));
 				Step();
 			}
-			SetTouch(vStart + new Vector2(fDeltaX, 0f), TouchPhase.Ended, new Vector2(0f, 0f));
+			SetTouch(vStart + new Vector2(fDeltaX, fDeltaY), TouchPhase.Ended, new Vector2(0f, 0f));
 			Step();
 		}
 
-		/// <summary>The active, visible objects on screen with their screen point and any text they show.</summary>
+		/// <summary>The active, visible objects on screen with their screen point and any text they show, else the texture they show.</summary>
 		public static List<string> Show()
 		{
 			List<string> listLine = new List<string>();
@@ -419,6 +419,7 @@ namespace UnityEngine
 				}
 				string strText = Text(obj);
 				if (strText != null) strLine += " \"" + strText + "\"";
+				else if (rend.material.mainTexture != null) strLine += " [" + rend.material.mainTexture.name + "]";
 				listLine.Add(strLine);
 			}
 			return listLine;
