@@ -15,7 +15,6 @@ public class GameManager
 	}
 
 	private const int FEED_BONUS_GP = 100;
-	private const string ITEM_FILE_TAG = "Item";
 	/// <summary>
 	/// Hell kills needed for each bonus step, and the Gp of each step.
 	/// </summary>
@@ -34,7 +33,7 @@ public class GameManager
 	public int		Set = 1;
 	public int		Stage = 1;
 	public int		LastStage = 0;
-	public string	strGun = "M1911";
+	public string	strGun;
 	public int		m_iObjective = 0;
 	public bool		StartSelect = false;
 	public EOption	m_bSelectOption = EOption.Option_General;
@@ -171,7 +170,7 @@ public class GameManager
 
 	private void LoadData()
 	{
-		foreach (Dictionary<string, string> rec in ReadRecords(GameSetting.instance.STR_ITEMDATA, ITEM_FILE_TAG))
+		foreach (Dictionary<string, string> rec in ReadRecords(GameSetting.instance.STR_ITEMDATA, "Item"))
 		{
 			SItem sItem = new SItem();
 			sItem.iType = int.Parse(rec["Type"]);
@@ -201,6 +200,8 @@ public class GameManager
 			gun.fDuration = ParseFloat(rec["Duration"]);
 			gun.LoadKill();
 			m_listGun.Add(gun);
+			if (gun.bDefault)
+				strGun = gun.strName;
 		}
 
 		foreach (Dictionary<string, string> rec in ReadRecords("Scripts/Level", "Level"))
@@ -246,15 +247,6 @@ public class GameManager
 		return null;
 	}
 
-	private int MaxItemLevel(int iType)
-	{
-		if (iType == 3)
-			return GameSetting.MAXITEM_LEVELUP_GPPLUS;
-		if (iType == 9)
-			return GameSetting.MAXITEM_LEVELUP_RATEOF_FIRE;
-		return GameSetting.MAXITEM_LEVELUP;
-	}
-
 	/// <summary>
 	/// For a level-up item the entry of the next level to buy, or the top entry once it is bought;
 	/// any other item unchanged.
@@ -264,14 +256,10 @@ public class GameManager
 		if (!GameSetting.instance.IsLevelUpItem(sItem))
 			return sItem;
 
-		int iMax = MaxItemLevel(sItem.iType);
-		for (int i = 1; i < iMax; i++)
-		{
-			SItem sLevel = GetItem(sItem.iType, i);
-			if (!sLevel.Purchased)
-				return sLevel;
-		}
-		return GetItem(sItem.iType, iMax);
+		SItem sLevel = GetItem(sItem.iType, 1);
+		while (sLevel.Purchased && !GameSetting.instance.IsMaxLevel(sLevel))
+			sLevel = GetItem(sItem.iType, sLevel.iId + 1);
+		return sLevel;
 	}
 
 	/// <summary>
@@ -343,7 +331,6 @@ public class GameManager
 		int iCount = 0;
 		foreach (GunData gun in m_listGun)
 		{
-			gun.LoadKill();
 			if (gun.iCategory == iSet && iLevel <= gun.Level)
 				iCount++;
 		}
@@ -481,19 +468,14 @@ public class GameManager
 	}
 
 	/// <summary>
-	/// Whether that medal was awarded. Asked of a set whose objectives are all done, it records the
-	/// award as it answers false, so that the caller pays the reward once.
+	/// Whether that medal was awarded. The callers ask it of a set whose objectives are all done; it
+	/// records the award as it answers false, so that the caller pays the reward once.
 	/// </summary>
 	public bool HasMedal(int iSetIndex, int iGroup)
 	{
 		bool bHad = m_arrMedal[iSetIndex, iGroup];
 		if (!bHad)
 		{
-			foreach (ObjectiveData objData in GetArrayObjective(iSetIndex, -1))
-			{
-				if (!objData.Success)
-					return false;
-			}
 			m_arrMedal[iSetIndex, iGroup] = true;
 			PlayerPrefs.SetInt("Medal" + iSetIndex.ToString() + "_" + iGroup.ToString(), 1);
 		}

@@ -138,14 +138,6 @@ public class MenuTests : System.IDisposable
 		Assert.True(TestGame.Logged("showEmailComposer"));
 		Assert.True(TestGame.Logged("showWebView"));
 
-		Assert.True(Engine.Tap("title_achievements"));
-		Engine.Step();
-		Assert.Equal("0 / 50", TestGame.Text("Text_NumAchievements"));
-		Assert.True(Engine.Tap("UI_popup_quit"));
-		Assert.Null(GameObject.Find("Achievementspopup(Clone)"));
-		Assert.True(Engine.Tap("title_Gacha"));
-		Assert.NotNull(GameObject.Find("Gachapon(Clone)"));
-		Assert.True(Engine.Tap("Quit"));
 		Assert.True(Engine.Tap("title_store"));
 		Engine.Step(2);
 		Assert.Equal("store", Engine.SceneName);

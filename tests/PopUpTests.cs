@@ -62,5 +62,7 @@ public class PopUpTests : System.IDisposable
 		TestGame.Tap("title_achievements");
 		Assert.Equal("2 / 50", TestGame.Text("Text_NumAchievements"));
 		Assert.Equal(100, System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<Transform>(GameObject.Find("AllElement").transform)));
+		TestGame.Tap("UI_popup_quit");
+		Assert.Null(GameObject.Find("Achievementspopup(Clone)"));
 	}
 }

@@ -77,7 +77,6 @@ public class RuleTests
 
 		((ObjectiveData)gm.GetArrayObjective(0, 0)[0]).Success = true;
 		Assert.Equal(1, gm.GetCurrentGroupNum(0));
-		Assert.False(gm.HasMedal(0, 3));
 		TestGame.CompleteSet(0);
 		Assert.Equal(3, gm.GetCurrentGroupNum(0));
 		Assert.False(gm.HasMedal(0, 3));

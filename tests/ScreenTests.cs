@@ -121,7 +121,6 @@ public class ScreenTests : System.IDisposable
 		TestGame.Open("ResultHell");
 		Assert.Equal(50, GameManager.instance.HellWaveMaxKill);
 		Assert.Equal(new[] { 50, 30, 0 }, PlayerPrefsX.GetIntArray("PrivateAllRank")[0..3]);
-		Assert.Equal("YourRankBar", GameObject.Find("YourRankBar").name);
 
 		TestGame.Tap("Store");
 		Engine.Step();

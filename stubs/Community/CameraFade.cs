@@ -3,20 +3,20 @@ using UnityEngine;
 
 public class CameraFade : MonoBehaviour
 {
-	public Color overlayColor = new Color(0f, 0f, 0f, 0f);
+	private Color m_colorOverlay = new Color(0f, 0f, 0f, 0f);
 	private Color m_colorFrom, m_colorTo;
 	private float m_fDuration, m_fTime;
 	private bool m_bFading;
 
 	public void SetScreenOverlayColor(Color color)
 	{
-		overlayColor = color;
+		m_colorOverlay = color;
 		m_bFading = false;
 	}
 
 	public void StartFade(Color color, float fSeconds)
 	{
-		m_colorFrom = overlayColor;
+		m_colorFrom = m_colorOverlay;
 		m_colorTo = color;
 		m_fDuration = fSeconds;
 		m_fTime = 0f;
@@ -27,7 +27,7 @@ public class CameraFade : MonoBehaviour
 	{
 		if (!m_bFading) return;
 		m_fTime += Time.deltaTime;
-		overlayColor = Color.Lerp(m_colorFrom, m_colorTo, m_fDuration <= 0f ? 1f : m_fTime / m_fDuration);
+		m_colorOverlay = Color.Lerp(m_colorFrom, m_colorTo, m_fDuration <= 0f ? 1f : m_fTime / m_fDuration);
 		if (m_fTime >= m_fDuration) m_bFading = false;
 	}
 }

@@ -3,10 +3,9 @@ using UnityEngine;
 
 public static class PlayerPrefsX
 {
-	public static bool SetIntArray(string strKey, int[] arrValue)
+	public static void SetIntArray(string strKey, int[] arrValue)
 	{
 		PlayerPrefs.SetString(strKey, string.Join(",", arrValue));
-		return true;
 	}
 
 	public static int[] GetIntArray(string strKey)

@@ -1,2 +1,2 @@
 // Stand-in for the Game Center time scopes.
-public enum GameCenterLeaderboardTimeScope { Today, Week, AllTime }
+public enum GameCenterLeaderboardTimeScope { AllTime }

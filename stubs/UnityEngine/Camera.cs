@@ -37,7 +37,6 @@ namespace UnityEngine
 			Ray ray = new Ray();
 			ray.origin = ScreenToWorldPoint(vScreen);
 			ray.origin.z = transform.position.z;
-			ray.direction = new Vector3(0f, 0f, 1f);
 			return ray;
 		}
 	}

@@ -114,12 +114,9 @@ namespace UnityEngine
 		/// <summary>Replaces the scene with Scenes/NAME.layout (or a layout file) at once; a scene with no layout is not part of this code.</summary>
 		public static bool LoadScene(string strScene)
 		{
-			string strDir = Path.Combine(AppContext.BaseDirectory, "Scenes");
-			string strFile = strScene != null && strScene.EndsWith(".layout") && File.Exists(strScene) ? strScene : null;
-			if (Directory.Exists(strDir))
-				foreach (string strPath in Directory.GetFiles(strDir, "*.layout"))
-					if (strFile == null)
-					if (string.Equals(Path.GetFileNameWithoutExtension(strPath), strScene, StringComparison.OrdinalIgnoreCase)) strFile = strPath;
+			string strFile = strScene.EndsWith(".layout") ? strScene : null;
+			foreach (string strPath in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Scenes"), "*.layout"))
+				if (string.Equals(Path.GetFileNameWithoutExtension(strPath), strScene, StringComparison.OrdinalIgnoreCase)) strFile = strPath;
 			if (strFile == null)
 			{
 				Write("Scene " + strScene + " is not part of this code; the scene stays");
@@ -259,12 +256,6 @@ namespace UnityEngine
 					object value = field.GetValue(comp);
 					object mapped;
 					if (value is Object && dicMap.TryGetValue(value, out mapped)) field.SetValue(comp, mapped);
-					else if (value is Object[])
-					{
-						Object[] arr = (Object[])value;
-						for (int i = 0; i < arr.Length; i++)
-							if (arr[i] != null && dicMap.TryGetValue(arr[i], out mapped)) arr[i] = (Object)mapped;
-					}
 				}
 		}
 
@@ -430,10 +421,8 @@ namespace UnityEngine
 		{
 			foreach (Component comp in obj.m_listComponent)
 			{
-				MemberInfo[] arrMember = comp.GetType().GetMember("text");
-				object value = null;
-				if (arrMember.Length > 0 && arrMember[0] is FieldInfo) value = ((FieldInfo)arrMember[0]).GetValue(comp);
-				else if (arrMember.Length > 0 && arrMember[0] is PropertyInfo) value = ((PropertyInfo)arrMember[0]).GetValue(comp);
+				FieldInfo field = comp.GetType().GetField("text");
+				object value = field == null ? null : field.GetValue(comp);
 				if (value != null && value.ToString() != string.Empty) return value.ToString();
 			}
 			return null;

@@ -127,13 +127,7 @@ namespace UnityEngine
 			if (type == typeof(int)) return int.Parse(strValue, inv);
 			if (type == typeof(float)) return float.Parse(strValue, inv);
 			if (type == typeof(bool)) return bool.Parse(strValue);
-			if (type.IsEnum) return Enum.Parse(type, strValue);
 			if (type == typeof(Vector3)) return ParseVector(strValue);
-			if (type == typeof(Color))
-			{
-				string[] arrPart = strValue.Split(',');
-				return new Color(float.Parse(arrPart[0], inv), float.Parse(arrPart[1], inv), float.Parse(arrPart[2], inv), float.Parse(arrPart[3], inv));
-			}
 			if (type == typeof(AudioClip)) return new AudioClip() { name = strValue };
 			if (strValue.StartsWith("res:")) return Resources.Load(strValue.Substring(4));
 			GameObject obj = Find(listAll, strValue);

@@ -18,7 +18,6 @@ namespace UnityEngine
 				{
 					fNear = vPos.z;
 					hit.collider = col;
-					hit.point = new Vector3(ray.origin.x, ray.origin.y, vPos.z);
 				}
 			}
 			return hit.collider != null;

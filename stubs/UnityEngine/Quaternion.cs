@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public struct Quaternion
 	{
-		public float x, y, z, w;
+		public float w;
 
 		public static Quaternion identity { get { Quaternion q = new Quaternion(); q.w = 1f; return q; } }
 	}

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.RuntimePlatform.
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 }

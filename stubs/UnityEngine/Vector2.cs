@@ -8,6 +8,5 @@ namespace UnityEngine
 		public Vector2(float fX, float fY) { x = fX; y = fY; }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public override string ToString() { return "(" + x.ToString("0.#") + ", " + y.ToString("0.#") + ")"; }
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.iPhoneNetworkReachability.
 namespace UnityEngine
 {
-	public enum iPhoneNetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaWiFiNetwork }
+	public enum iPhoneNetworkReachability { NotReachable, ReachableViaWiFiNetwork }
 }
