@@ -9,18 +9,19 @@ public class PopUpTests : System.IDisposable
 	/// <summary>No script threw along the way.</summary>
 	public void Dispose() { TestGame.NoErrors(); }
 
-	private static void MenuWithGp(int iGp)
+	/// <summary>Opens the lottery from the menu with that much Gp and presses its draw button.</summary>
+	private static void DrawFromTheMenu(int iGp)
 	{
 		TestGame.Menu();
 		GameManager.instance.Gp = iGp;
+		TestGame.Tap("title_Gacha");
+		TestGame.Tap("Buy");
 	}
 
 	[Fact]
 	public void DrawTakesGpAndGrantsThePrizeShown()
 	{
-		MenuWithGp(10000);
-		TestGame.Tap("title_Gacha");
-		TestGame.Tap("Buy");
+		DrawFromTheMenu(10000);
 		Assert.Equal(100, GameManager.instance.Gp);
 		Assert.Null(GameObject.Find("Gachapon_result(Clone)"));
 		Engine.Step(100);
@@ -32,9 +33,7 @@ public class PopUpTests : System.IDisposable
 	[Fact]
 	public void DrawShortOfGpOpensTheGpPopup()
 	{
-		MenuWithGp(9899);
-		TestGame.Tap("title_Gacha");
-		TestGame.Tap("Buy");
+		DrawFromTheMenu(9899);
 		Assert.Equal(9899, GameManager.instance.Gp);
 		Assert.NotNull(GameObject.Find("StorePopup_Gp(Clone)"));
 		Assert.False(TestGame.Shown("Buy"));
@@ -43,9 +42,7 @@ public class PopUpTests : System.IDisposable
 	[Fact]
 	public void ClosingTheResultLetsTheLotteryDrawAgain()
 	{
-		MenuWithGp(19800);
-		TestGame.Tap("title_Gacha");
-		TestGame.Tap("Buy");
+		DrawFromTheMenu(19800);
 		Engine.Step(100);
 		TestGame.Tap("Gacha_button3");
 		Assert.Null(GameObject.Find("Gachapon_result(Clone)"));
@@ -56,7 +53,7 @@ public class PopUpTests : System.IDisposable
 	[Fact]
 	public void AchievementsListCountsTheClearedOnes()
 	{
-		MenuWithGp(0);
+		TestGame.Menu();
 		GameManager.instance.GetAchieveData(ACHIEVEMENT_TYPE.ACHIEVEMENT_TOTALKILL)[0].Clear();
 		GameManager.instance.GetAchieveData(ACHIEVEMENT_TYPE.ACHIEVEMENT_SRANK)[4].Clear();
 		TestGame.Tap("title_achievements");
