@@ -274,14 +274,14 @@ public class HellResultScript : MonoBehaviour
 
     /// <summary>
     /// The medal is queued only when every objective of the current set succeeded and that group
-    /// has no medal yet; an empty objective list also counts as all succeeded.
+    /// has no medal yet; an empty objective list queues none.
     /// </summary>
     private void SetObjective()
     {
         m_arrObjective = GameManager.instance.GetArrayObjective(GameManager.instance.Set - 1, -1);
 
 
-        bool bMedal = true;
+        bool bMedal = 0 < m_arrObjective.Count;
         for (int i = 0; i < m_arrObjective.Count; ++i)
         {
 

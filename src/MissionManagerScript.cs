@@ -184,9 +184,9 @@ public class MissionManagerScript : MonoBehaviour
         // The weapon index is Set minus one, so Set is taken as 1-based here and in CreateStage.
         m_arrObjective = GameManager.instance.GetArrayObjective(GameManager.instance.Set - 1, -1);
 
-        // The medal is due only when every objective has Success set; an empty objective list also
-        // counts as all cleared.
-        bool bMedal = true;
+        // The medal is due only when every objective has Success set; an empty objective list has
+        // none due.
+        bool bMedal = 0 < m_arrObjective.Count;
         for (int i = 0; i < m_arrObjective.Count; i++)
         {
             ObjectiveData data = (ObjectiveData)m_arrObjective[i];

@@ -105,10 +105,8 @@ public class PopUpAchievementScript : MonoBehaviour
 	
 	void Quit()
 	{
-		// The sound plays on this object's AudioSource while the object is destroyed in the same
-		// frame.
-		audio.clip = m_sndSelect;
-		audio.Play();
+		// The sound plays apart from this object, which is destroyed at the end of the frame.
+		AudioSource.PlayClipAtPoint(m_sndSelect, transform.position);
 		
 		m_objControl.SendMessage("SetPopUp");
 		Destroy(gameObject);

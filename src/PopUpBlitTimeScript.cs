@@ -142,8 +142,7 @@ public class PopUpBlitTimeScript : MonoBehaviour
 						TstoreManager.purchaseSucceededEvent -= AndroidPurchaseSucceededEvent;
 						
 						m_objControl.SendMessage("SetPopUp");
-						audio.clip = m_sndSelect;
-						audio.Play();
+						AudioSource.PlayClipAtPoint(m_sndSelect, transform.position);
 					}
 				
 					if("Store_Buy1" == hit.collider.gameObject.name)

@@ -72,8 +72,8 @@ public class PopUpGpScript : MonoBehaviour
 		IABAndroidManager.purchaseSucceededEvent -= AndroidPurchaseSucceededEvent;
 		TstoreManager.purchaseSucceededEvent -= AndroidPurchaseSucceededEvent;
 		
-		audio.clip = m_sndSelect;
-		audio.Play();
+		// Played apart from this object, whose AudioSource goes with it at the end of the frame.
+		AudioSource.PlayClipAtPoint(m_sndSelect, transform.position);
 	}
 
 	void Update ()

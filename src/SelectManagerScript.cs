@@ -477,8 +477,8 @@ public class SelectManagerScript : MonoBehaviour {
 	{
 		//무기 습득에 관한 목표 모두 체크
 		bool bUnlock = true;
-		// Group -1 returns every objective of the set; the medal is granted only when all of them
-		// succeed.
+		// Group -1 returns every objective of the set; the medal is granted only when there are some
+		// and all of them succeed.
 		ArrayList arrObjective = GameManager.instance.GetArrayObjective( GameManager.instance.Set - 1, -1);
 		
 		for(int i = 0; i < arrObjective.Count; i ++)
@@ -487,7 +487,7 @@ public class SelectManagerScript : MonoBehaviour {
 			if( false == objData.Success ) bUnlock = false;
 		}
 		
-		if( bUnlock  )
+		if( bUnlock && 0 < arrObjective.Count )
 		{
 			int iSet = GameManager.instance.Set -1;
 			int iGroup = GameManager.instance.GetCurrentGroupNum(iSet);

@@ -363,8 +363,8 @@ public class StoreManagerScript : MonoBehaviour
 	
     private void SetObjective()
     {
-        // An empty objective list leaves this true, so a medal can be queued with no objectives.
-        bool bSucceesObjective = true;
+        // An empty objective list leaves this false, so no medal is queued with no objectives.
+        bool bSucceesObjective = 0 < m_arrObjective.Count;
         for (int i = 0; i < m_arrObjective.Count; i++)
         {
             ObjectiveData objective = m_arrObjective[i] as ObjectiveData;
@@ -575,9 +575,10 @@ public class StoreManagerScript : MonoBehaviour
 	
 	private void OnDisable()
 	{
-		// Clears the failure flag so the next store visit takes the normal path, and unsubscribes
-		// purchase handlers so a disabled store receives no callbacks.
-		GameManager.instance.m_bMissionFailed	= false;
+		// Clears the failure flag when the store is left (a popup that disables this script has set
+		// enabled false first), and unsubscribes purchase handlers so a disabled store receives no
+		// callbacks.
+		if(enabled) GameManager.instance.m_bMissionFailed	= false;
 		GameSetting.instance.UnViewAdPopCorn();
 
 		IABAndroidManager.purchaseSucceededEvent	-= AndroidPurchaseSucceededEvent;

@@ -116,6 +116,7 @@ public class StoreTests : System.IDisposable
 		Assert.True(TestGame.Shown("Revenge"));
 
 		GameObject.Find("SlotList").SendMessage("SetPopUp");
+		Assert.Equal("AdPopCorn.SetPos 85,52", Engine.Log.FindLast(strLine => strLine.StartsWith("AdPopCorn.SetPos")));
 		TestGame.Tap("Revenge");
 		Assert.True(TestGame.Logged("LoadLevel Game1"));
 		TestGame.Tap("Quit");

@@ -5,5 +5,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public void Play() { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 }
