@@ -65,7 +65,7 @@ public class FailedLevelUpScript : MonoBehaviour
                     {                       
                         // The flag marks the failed mission for the store scene loaded next.
                         GameManager.instance.m_bMissionFailed = true;
-                        Application.LoadLevel("store");
+                        Application.LoadLevel(GameSetting.S_STORE);
                     }
                 }    
             }

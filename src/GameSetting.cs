@@ -211,7 +211,7 @@ public class GameSetting
 				{
 				if(GameManager.instance.Stage == 9)
 					return S_POPUP_SHIELDGUIDE;
-				else if(GameManager.instance.Stage == 10 || GameManager.instance.Stage == 20 || GameManager.instance.Stage == MAX_GAMESTAGE)
+				else if(GameManager.instance.Stage == BOSS_STAGE || GameManager.instance.Stage == 20 || GameManager.instance.Stage == MAX_GAMESTAGE)
 					return S_POPUP_BOSSGUIDE;
 				}
 
@@ -862,7 +862,7 @@ public class GameSetting
 			{
 				while(xmlReader.Read("ACHIEVEMENT_TOTALKILL"))
 				{
-					for(int i=0;i<7;i++)
+					for(int i=0;i<ACHIEVEMENT_TOTALKILL.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
 							ACHIEVEMENT_TOTALKILL[i] = Convert.ToString(xmlReader.content);
@@ -887,7 +887,7 @@ public class GameSetting
 			{
 				while(xmlReader.Read("ACHIEVEMENT_HEADSHOTCOMBO"))
 				{
-					for(int i=0;i<10;i++)
+					for(int i=0;i<ACHIEVEMENT_HEADSHOTCOMBO.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
 							ACHIEVEMENT_HEADSHOTCOMBO[i] = Convert.ToString(xmlReader.content);
@@ -900,7 +900,7 @@ public class GameSetting
 			{
 				while(xmlReader.Read("ACHIEVEMENT_HELLWAVEKILL"))
 				{
-					for(int i=0;i<12;i++)
+					for(int i=0;i<ACHIEVEMENT_HELLWAVEKILL.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
 							ACHIEVEMENT_HELLWAVEKILL[i] = Convert.ToString(xmlReader.content);
@@ -925,7 +925,7 @@ public class GameSetting
 			{
 				while(xmlReader.Read("ACHIEVEMENT_GUNCOLLECT"))
 				{
-					for(int i=0;i<4;i++)
+					for(int i=0;i<ACHIEVEMENT_GUNCOLLECT.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
 							ACHIEVEMENT_GUNCOLLECT[i] = Convert.ToString(xmlReader.content);
@@ -937,7 +937,7 @@ public class GameSetting
 			{
 				while(xmlReader.Read("ACHIEVEMENT_GUNMASTER"))
 				{
-					for(int i=0;i<6;i++)
+					for(int i=0;i<ACHIEVEMENT_GUNMASTER.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
 							ACHIEVEMENT_GUNMASTER[i] = Convert.ToString(xmlReader.content);

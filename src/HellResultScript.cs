@@ -132,7 +132,7 @@ public class HellResultScript : MonoBehaviour
 	private void OnDisable()
 	{
 		// Records this scene as the previous one for the next scene to read.
-		GameSetting.instance.S_PRESCENE = "ResultHell";
+		GameSetting.instance.S_PRESCENE = GameSetting.S_HELLRESULT;
         GameCenterManager.scoresForPlayerIdLoaded-= SetRank;
         SocialNetworkingManager.facebookDialogCompleted -= CompleteFaceBookFeed;
         SocialNetworkingManager.twitterPost -= CompleteTwitterFeed;
@@ -220,7 +220,7 @@ public class HellResultScript : MonoBehaviour
         GameManager.instance.SetTwitter(m_objTwitter, true);
       
         //store
-        if( GameSetting.instance.S_PRESCENE == "store" )
+        if( GameSetting.instance.S_PRESCENE == GameSetting.S_STORE )
 		{
 			this.animation.Play("UI_resulthell_default");
             m_iAfterExp = GameManager.instance.UserExp;
@@ -846,7 +846,7 @@ public class HellResultScript : MonoBehaviour
 
 		SetScript(false);
 		CameraFade m_sFade = GetComponent<CameraFade>();
-		m_sFade.StartFade(GameSetting.instance.FADE_START, 0.3f);
+		m_sFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
 		AsyncOperation async = Application.LoadLevelAsync(strScene);
 		yield return async;
 	}
@@ -855,7 +855,7 @@ public class HellResultScript : MonoBehaviour
 	{
 		audio.clip = m_sndSelect;
 		audio.Play();
-		StarNextLevel("mission");
+		StarNextLevel(GameSetting.S_MISSION);
 	}
 
 	
@@ -916,7 +916,7 @@ public class HellResultScript : MonoBehaviour
 						{
 							audio.clip = m_sndSelect;
 							audio.Play();
-							StarNextLevel("store");
+							StarNextLevel(GameSetting.S_STORE);
 							
 						}
 						

@@ -337,7 +337,7 @@ public class MissionManagerScript : MonoBehaviour
     {
         GameCenterManager.scoresForPlayerIdLoaded -= SetRank;
         // This records which scene was left, for whichever scene loads next.
-        GameSetting.instance.S_PRESCENE = "mission";        
+        GameSetting.instance.S_PRESCENE = GameSetting.S_MISSION;        
     }
 
     private void SetRank(List<GameCenterScore> scores)
@@ -371,7 +371,7 @@ public class MissionManagerScript : MonoBehaviour
 
     void StarNextLevel(string strNextScene) 
     {
-        if (strNextScene == "Select")
+        if (strNextScene == GameSetting.S_SELECT)
             GameSetting.instance.ProgressLoad();
 
         StartCoroutine( NextLevel(strNextScene) ); 
@@ -381,7 +381,7 @@ public class MissionManagerScript : MonoBehaviour
     {      
         SetScript(false);
         CameraFade m_sFade = GetComponent<CameraFade>();
-        m_sFade.StartFade(GameSetting.instance.FADE_START, 0.3f);
+        m_sFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
 
         AsyncOperation async = Application.LoadLevelAsync(strScene);
         // Input is turned off first, so no touch can start a second load while the fade and async
@@ -400,7 +400,7 @@ public class MissionManagerScript : MonoBehaviour
         int iClearCount     = 1;  // 최고 클리어 수
 
         //1페이지당 10개의 스테이지생성
-        for (int i = 0; i < 30; ++i)
+        for (int i = 0; i < GameSetting.MAX_GAMESTAGE; ++i)
         {   
             // 1 ~ 10 : 0,  11 ~ 20 : 1, 21 ~ 30: 2 페이지
             int iPage = (i / 10);
@@ -520,7 +520,7 @@ public class MissionManagerScript : MonoBehaviour
         m_objBarScroll.SendMessage("SetNum", (int)Num);               
 
         // The speed is set so that reaching the target takes about 0.15s, whatever the distance.
-        m_fScrollSpeed = Mathf.Abs(m_vTarget.x - transform.position.x) / 0.15f;            
+        m_fScrollSpeed = Mathf.Abs(m_vTarget.x - transform.position.x) / GameSetting.SCROLL_MOVETIME;            
     }
 
     //자동 슬롯페이지 이동
@@ -549,7 +549,7 @@ public class MissionManagerScript : MonoBehaviour
     {
         audio.clip = m_sndSelect;
         audio.Play();
-        StarNextLevel("Select");
+        StarNextLevel(GameSetting.S_SELECT);
     }
 
     void Update()
@@ -617,7 +617,7 @@ public class MissionManagerScript : MonoBehaviour
 
                 // A release after less than 6 units of travel counts as a tap and is ray-tested.
                 // Anything longer snaps the page.
-                if (6.0f > Mathf.Abs(fDeltaX))
+                if (GameSetting.MAX_MOVEVALUE > Mathf.Abs(fDeltaX))
                 {
                     if(Physics.Raycast(ray, out hit))
                     {                        
@@ -630,15 +630,15 @@ public class MissionManagerScript : MonoBehaviour
                             audio.clip = m_sndSelect;
                             audio.Play();
                             // The hell wave is played as stage 31, one past the 30 normal slots.
-                            GameManager.instance.Stage = 31;
-                            GameManager.instance.LastStage = 31;                            
+                            GameManager.instance.Stage = GameSetting.HELLWAVE_GAMESTAGE;
+                            GameManager.instance.LastStage = GameSetting.HELLWAVE_GAMESTAGE;                            
                             StarNextLevel(GameSetting.instance.SCENE_GAME);        
                         }          
                         else if("Tutorial" == hit.collider.gameObject.name)
                         {    
                             audio.clip = m_sndSelect;
                             audio.Play();
-                            GameManager.instance.Stage = 0;
+                            GameManager.instance.Stage = GameSetting.TUTORIAL_GAMESTAGE;
                             StarNextLevel(GameSetting.instance.SCENE_GAME);        
                         }
                         else if ("HellRank" == hit.collider.gameObject.name)
@@ -658,13 +658,13 @@ public class MissionManagerScript : MonoBehaviour
                             // Here the grade lookup is passed iStage - 1, the slot before, while
                             // CreateStage passes its own 1-based number.
                             int iRet = GameManager.instance.GetStgageGrade(GameManager.instance.strGun, iStage - 1);
-                            if(iRet != -1 || iStage == 1 || iStage == 31)//오픈됨 튜토리얼 : 1, 히어게이트 : 31
+                            if(iRet != -1 || iStage == 1 || iStage == GameSetting.HELLWAVE_GAMESTAGE)//오픈됨 튜토리얼 : 1, 히어게이트 : 31
                             {
                                 // On the first play of the first weapon set, the tutorial (stage
                                 // 0) runs in place of the chosen slot.
                                 if (GameManager.instance.MissionPlayCount == 1 && GameManager.instance.Set == 1)
                                 {
-                                    GameManager.instance.Stage = 0;                                    
+                                    GameManager.instance.Stage = GameSetting.TUTORIAL_GAMESTAGE;                                    
                                 }
                                 else
                                 {

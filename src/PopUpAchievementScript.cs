@@ -51,9 +51,7 @@ public class PopUpAchievementScript : MonoBehaviour
 							Language.Get("achieve_guncollect"), 
 							Language.Get("achieve_gunmaster")};
 		
-		// The bound 7 must match the length of strTitle, since strTitle[iType] is indexed with the
-		// same value.
-		for(int iType = 0; iType < 7; iType++)
+		for(int iType = 0; iType < strTitle.Length; iType++)
 		{
 			SCOUNT[] arrCount = GameManager.instance.GetAchieveData((ACHIEVEMENT_TYPE)iType);
 			

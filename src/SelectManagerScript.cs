@@ -20,7 +20,7 @@ public class SelectManagerScript : MonoBehaviour {
 	/// Right drag limit is half a screen short of 7 widths, so the last page can be dragged only
 	/// partly past its rest position.
 	/// </summary>
-	private float MAX_RIGHT_X = (7 * GameSetting.SCREEN_WIDTH) - (GameSetting.SCREEN_WIDTH / 2);
+	private float MAX_RIGHT_X = (TOTAL_PAGE * GameSetting.SCREEN_WIDTH) - (GameSetting.SCREEN_WIDTH / 2);
 
 	private SelectState m_eSelectState;
 	public PopUpManager m_objPopUpManager;					//팝업매니져
@@ -190,14 +190,14 @@ public class SelectManagerScript : MonoBehaviour {
 		GameManager.instance.SetView(objTouchDataTrans, false);
 		
 		//트로피 NEW INDICATE
-		if( false == GameSetting.instance.CanIndicate("INDICATE_TROPHY") )
+		if( false == GameSetting.instance.CanIndicate(GameSetting.INDICATE_TROPHY) )
 		{
 			GameObject objTouchTrophy = GameObject.Find("TouchTrophy").gameObject;
 			GameManager.instance.SetView(objTouchTrophy, false);
 		}
 		
 		//NEW AN94
-		if( false == GameSetting.instance.CanIndicate("INDICATE_GACHAGUN") )
+		if( false == GameSetting.instance.CanIndicate(GameSetting.INDICATE_GACHAGUN) )
 		{
 			GameObject objTouchTrophy = GameObject.Find("AN-94_New").gameObject;
 			GameManager.instance.SetView(objTouchTrophy, false);
@@ -250,7 +250,7 @@ public class SelectManagerScript : MonoBehaviour {
 		// stores m_vLastPosition before leaving.
 		GameManager.instance.m_iObjective = m_iObjective;
 		m_vLastPosition = m_vBasic;
-		GameSetting.instance.S_PRESCENE = "Select";
+		GameSetting.instance.S_PRESCENE = GameSetting.S_SELECT;
 		// Unsubscribing here pairs with OnEnable, so the quit alert handler is never attached
 		// twice while the script is toggled.
 		EtceteraAndroidManager.alertButtonClickedEvent -= alertButtonClickedEvent;
@@ -365,12 +365,12 @@ public class SelectManagerScript : MonoBehaviour {
 				return;
 			}
 				
-			if(GameSetting.instance.CanIndicate("INDICATE_DAILYQUEST"))
+			if(GameSetting.instance.CanIndicate(GameSetting.INDICATE_DAILYQUEST))
 			{
 				PressedDailyQuest();
 				// The indicator is set once the daily quest opens so it does not pop up again on
 				// the next enable.
-				GameSetting.instance.SetIndicate("INDICATE_DAILYQUEST", true);
+				GameSetting.instance.SetIndicate(GameSetting.INDICATE_DAILYQUEST, true);
 				return;
 			}
 		}
@@ -403,7 +403,7 @@ public class SelectManagerScript : MonoBehaviour {
 		//인간 무기 정복하기.
 		int iTotalPurchaseCount = GameManager.instance.GetGunPurchaseCount(GameManager.instance.Set - 1);
 		//돌아가야 하는 게임의 그룹은
-		for(int iGroup = 0; iGroup < 4; iGroup++)
+		for(int iGroup = 0; iGroup < GameSetting.MAX_DIFICULTY; iGroup++)
 		{
 			ArrayList arrObjective = GameManager.instance.GetArrayObjective( GameManager.instance.Set - 1, iGroup );
 			
@@ -524,10 +524,10 @@ public class SelectManagerScript : MonoBehaviour {
 		///////////////////////////////////////////////////////
 		//AN_94에 대한 예외처리
 		///////////////////////////////////////////////////////
-		if("AN-94" == GunData.strName)
+		if(GameSetting.GACHA_GUNNAME == GunData.strName)
 		{
 			//더이상 얻을 게 없으니 NEW표시 안나오도록 한다.
-			GameSetting.instance.SetIndicate("INDICATE_GACHAGUN", true);
+			GameSetting.instance.SetIndicate(GameSetting.INDICATE_GACHAGUN, true);
 			
 			if(GunData.Purchase)				//구매했으면
 			{
@@ -560,7 +560,7 @@ public class SelectManagerScript : MonoBehaviour {
 			m_sPopUpMessage.SetControl(m_objControlBar);
 			m_sPopUpMessage.SetEnable(true);
 			// Difficulty 2 selects a different unlock message than every other difficulty.
-			string strStage = GunData.iDifficulty == 2 ? "popup_text05" : "popup_text06";
+			string strStage = GunData.iDifficulty == 2 ? GameSetting.MISSION_EXPERT : GameSetting.MISSION_NIGHTMARE;
 			m_sPopUpMessage.SetMessage(PopUpScript.eMessagePopUp.Stage,  Language.Get(strStage) );
 			
 			//팝업창 띄우기 위한 꼼수.
@@ -577,7 +577,7 @@ public class SelectManagerScript : MonoBehaviour {
 	
 	private void SetPageBack()
 	{
-		for(int i = 1 ; i <= 5; i ++)
+		for(int i = 1 ; i <= GameSetting.MAX_SET; i ++)
 		{
 			// Closes pages named page_gun01 to page_gun05; GameObject.Find fails if any is absent.
 			GameObject.Find("page_gun0" + i.ToString() ).gameObject.SendMessage("PageClose", null);;
@@ -587,7 +587,7 @@ public class SelectManagerScript : MonoBehaviour {
 	
 	private void PressedStore()
 	{
-		StarNextLevel("Store");
+		StarNextLevel(GameSetting.S_STORE);
 		audio.clip = m_sndSelect;
 		audio.Play();
 	}
@@ -626,7 +626,7 @@ public class SelectManagerScript : MonoBehaviour {
 		audio.clip = m_sndSelect;
 		audio.Play();
 		
-		GameSetting.instance.SetIndicate("INDICATE_TROPHY", true);
+		GameSetting.instance.SetIndicate(GameSetting.INDICATE_TROPHY, true);
 		GameObject objTouchTrophy = GameObject.Find("TouchTrophy").gameObject;
 		GameManager.instance.SetView(objTouchTrophy, false);
 
@@ -643,13 +643,13 @@ public class SelectManagerScript : MonoBehaviour {
 		audio.clip = m_sndSelect;
 		audio.Play();
 		
-		m_iObjective = 6;
+		m_iObjective = UPDATE_NOTICE_PAGE;
 		m_objControlBarScroll.SendMessage("SetNum", m_iObjective);
 		
 		
 		Vector3 vBasic = this.m_vBasic;
 		// Page 6 rests six screen widths right of the first page, matching LAST_POSITION.
-		vBasic.x = FIRST_POSITION.x + GameSetting.SCREEN_WIDTH * 6;
+		vBasic.x = FIRST_POSITION.x + GameSetting.SCREEN_WIDTH * UPDATE_NOTICE_PAGE;
 		m_vBasic = vBasic;
 		
 		m_iDir = 1;
@@ -852,9 +852,9 @@ public class SelectManagerScript : MonoBehaviour {
 				float fTestX = Mathf.Abs( (transform.position.x - m_vBasic.x) );
 				
 				//눌렀는데 이동을 크게 하지 않았다면 추가로 무기 선택을 누른것으로 본다.
-				if(6 > Mathf.Abs( fDistanceX ) )
+				if(GameSetting.MAX_MOVEVALUE > Mathf.Abs( fDistanceX ) )
 				{
-					if(6 > Mathf.Abs( transform.position.y - m_vBasic.y) ) 
+					if(GameSetting.MAX_MOVEVALUE > Mathf.Abs( transform.position.y - m_vBasic.y) ) 
 					{
 						RaycastHit hit;
 						
@@ -933,7 +933,7 @@ public class SelectManagerScript : MonoBehaviour {
 							else if("FacebookLike" == strName)
 							{
 								PressedWebFacebook();
-								GameSetting.instance.SetIndicate("INDICATE_FACEBOOKLIKE", true);
+								GameSetting.instance.SetIndicate(GameSetting.INDICATE_FACEBOOKLIKE, true);
 								GameManager.instance.SetView(hit.collider.gameObject, false);
 							}
 							else if("UI_DailyQuest" == strName)
@@ -978,7 +978,7 @@ public class SelectManagerScript : MonoBehaviour {
 					// m_vBasic.
 					m_iDir = m_vBasic.x <= transform.position.x ? -1 : 1;
 				}
-				Scroll(0.15f);
+				Scroll(GameSetting.SCROLL_MOVETIME);
 			}// if end
 		}// if touchCount > 0 
 		

@@ -491,7 +491,7 @@ public class StoreManagerScript : MonoBehaviour
     private void ObjectiveGunLevel(int iLevel)
     {
     	// Checks four objective groups of the current set for kind 3, the weapon-level objectives.
-    	for(int i = 0; i < 4; i++)
+    	for(int i = 0; i < GameSetting.MAX_DIFICULTY; i++)
     	{
     		System.Collections.ArrayList arrObjective	= GameManager.instance.GetArrayObjective(GameManager.instance.Set - 1, i);
     		
@@ -907,7 +907,7 @@ public class StoreManagerScript : MonoBehaviour
 		m_iSelectItem		= Mathf.Abs((int)((m_vTarget.x - m_vRight.x) / ITEM_INTERVAL));
 
 		// 스크롤 속도 계산
-		m_fScrollSpeed		= Mathf.Abs(m_vTarget.x - transform.position.x) / 0.15f;
+		m_fScrollSpeed		= Mathf.Abs(m_vTarget.x - transform.position.x) / GameSetting.SCROLL_MOVETIME;
 
 		SetCurrentItem();
 	}
@@ -971,11 +971,11 @@ public class StoreManagerScript : MonoBehaviour
 		{
 			// The previous scene is read before S_PRESCENE is overwritten with "store".
 			Camera.main.SendMessage("StarNextLevel", GameSetting.instance.S_PRESCENE);
-			GameSetting.instance.S_PRESCENE = "store";
+			GameSetting.instance.S_PRESCENE = GameSetting.S_STORE;
 		}
 		else
 		{
-			Camera.main.SendMessage("StarNextLevel", "mission");
+			Camera.main.SendMessage("StarNextLevel", GameSetting.S_MISSION);
 		}
 	}
 
@@ -1057,7 +1057,7 @@ public class StoreManagerScript : MonoBehaviour
 				Ray ray									= Camera.main.ScreenPointToRay(touch.position);
 
 				// 터치 인지 스크롤인지 판단(5픽셀 이하이면 터치로 인정)
-				if(6.0f > Mathf.Abs(fDeltaX))
+				if(GameSetting.MAX_MOVEVALUE > Mathf.Abs(fDeltaX))
 				{
 					// 터치가 맞을 경우
 					if(Physics.Raycast(ray, out hit))
