@@ -56,8 +56,7 @@ public class FailedLevelUpScript : MonoBehaviour
             if(screen.phase == TouchPhase.Ended)
             {
                 RaycastHit hit;
-                Vector3 posTouch = (Vector3)screen.position;
-                Ray ray = Camera.main.ScreenPointToRay(posTouch);
+                Ray ray = Camera.main.ScreenPointToRay(screen.position);
 
                 if (Physics.Raycast(ray, out hit))
                 {  

@@ -274,7 +274,7 @@ public class GameSetting
 			string strPerent = string.Empty;
 			
 			// A rate of 0.25 shows as "25%".
-			strPerent = System.Convert.ToString((fRate*100).ToString()) + "%";
+			strPerent = (fRate*100).ToString() + "%";
 			
 			TextMesh tmText = gObj.transform.FindChild("Text_ItemText").GetComponent<TextMesh>();
 			tmText.text = strPerent;
@@ -804,40 +804,40 @@ public class GameSetting
 		while (xmlReader.Read())
 		{
 			if(xmlReader.tagName == "LEADERBOARD_HELLMAXKILL" && xmlReader.isOpeningTag)
-				LEADERBOARD_HELLMAXKILL = Convert.ToString(xmlReader.content);
+				LEADERBOARD_HELLMAXKILL = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_TOTALKILL" && xmlReader.isOpeningTag)
-				LEADERBOARD_TOTALKILL = Convert.ToString(xmlReader.content);
+				LEADERBOARD_TOTALKILL = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_HEADSHOTCOMBO" && xmlReader.isOpeningTag)
-				LEADERBOARD_HEADSHOTCOMBO = Convert.ToString(xmlReader.content);
+				LEADERBOARD_HEADSHOTCOMBO = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_PLAYCOUNT" && xmlReader.isOpeningTag)
-				LEADERBOARD_PLAYCOUNT = Convert.ToString(xmlReader.content);
+				LEADERBOARD_PLAYCOUNT = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_GP" && xmlReader.isOpeningTag)
-				LEADERBOARD_GP = Convert.ToString(xmlReader.content);
+				LEADERBOARD_GP = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_BOSSKILL" && xmlReader.isOpeningTag)
-				LEADERBOARD_BOSSKILL = Convert.ToString(xmlReader.content);
+				LEADERBOARD_BOSSKILL = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_MEDAL" && xmlReader.isOpeningTag)
-				LEADERBOARD_MEDAL = Convert.ToString(xmlReader.content);
+				LEADERBOARD_MEDAL = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_GUNUNLOCK" && xmlReader.isOpeningTag)
-				LEADERBOARD_GUNUNLOCK = Convert.ToString(xmlReader.content);
+				LEADERBOARD_GUNUNLOCK = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_GUNFULLUP" && xmlReader.isOpeningTag)
-				LEADERBOARD_GUNFULLUP = Convert.ToString(xmlReader.content);
+				LEADERBOARD_GUNFULLUP = xmlReader.content;
 
 			if(xmlReader.tagName == "LEADERBOARD_SRANK" && xmlReader.isOpeningTag)
-				LEADERBOARD_SRANK = Convert.ToString(xmlReader.content);
+				LEADERBOARD_SRANK = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_FACEBOOKFEED" && xmlReader.isOpeningTag)
-				LEADERBOARD_FACEBOOKFEED = Convert.ToString(xmlReader.content);
+				LEADERBOARD_FACEBOOKFEED = xmlReader.content;
 			
 			if(xmlReader.tagName == "LEADERBOARD_TWITTERFEED" && xmlReader.isOpeningTag)
-				LEADERBOARD_TWITTERFEED = Convert.ToString(xmlReader.content);
+				LEADERBOARD_TWITTERFEED = xmlReader.content;
 				
 				
 			if(xmlReader.tagName == "LEADERBOARD_SETTOTALKILL" && xmlReader.isOpeningTag)
@@ -847,16 +847,16 @@ public class GameSetting
 					for(int i=0;i<GameSetting.MAX_SET;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							LEADERBOARD_SETTOTALKILL[i] = Convert.ToString(xmlReader.content);
+							LEADERBOARD_SETTOTALKILL[i] = xmlReader.content;
 					}
 				}
 			}
 				
 			if(xmlReader.tagName == "LEADERBOARD_HELLTOTALKILL" && xmlReader.isOpeningTag)
-				LEADERBOARD_HELLTOTALKILL = Convert.ToString(xmlReader.content);
+				LEADERBOARD_HELLTOTALKILL = xmlReader.content;
 				
 			if(xmlReader.tagName == "LEADERBOARD_HELLGATESCORE" && xmlReader.isOpeningTag)
-				LEADERBOARD_HELLGATESCORE = Convert.ToString(xmlReader.content);
+				LEADERBOARD_HELLGATESCORE = xmlReader.content;
 			
 			if(xmlReader.tagName == "ACHIEVEMENT_TOTALKILL" && xmlReader.isOpeningTag)
 			{
@@ -865,7 +865,7 @@ public class GameSetting
 					for(int i=0;i<ACHIEVEMENT_TOTALKILL.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							ACHIEVEMENT_TOTALKILL[i] = Convert.ToString(xmlReader.content);
+							ACHIEVEMENT_TOTALKILL[i] = xmlReader.content;
 					}
 				}
 			}
@@ -877,7 +877,7 @@ public class GameSetting
 					for(int i=0;i<ACHIEVEMENT_HEADSHOT.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							ACHIEVEMENT_HEADSHOT[i] = Convert.ToString(xmlReader.content);
+							ACHIEVEMENT_HEADSHOT[i] = xmlReader.content;
 					}
 				}
 				
@@ -890,7 +890,7 @@ public class GameSetting
 					for(int i=0;i<ACHIEVEMENT_HEADSHOTCOMBO.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							ACHIEVEMENT_HEADSHOTCOMBO[i] = Convert.ToString(xmlReader.content);
+							ACHIEVEMENT_HEADSHOTCOMBO[i] = xmlReader.content;
 					}
 				}
 			}
@@ -903,7 +903,7 @@ public class GameSetting
 					for(int i=0;i<ACHIEVEMENT_HELLWAVEKILL.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							ACHIEVEMENT_HELLWAVEKILL[i] = Convert.ToString(xmlReader.content);
+							ACHIEVEMENT_HELLWAVEKILL[i] = xmlReader.content;
 					}
 				}
 			}
@@ -916,7 +916,7 @@ public class GameSetting
 					for(int i=0;i<MAX_SET;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							ACHIEVEMENT_SRANK[i] = Convert.ToString(xmlReader.content);
+							ACHIEVEMENT_SRANK[i] = xmlReader.content;
 					}
 				}
 			}
@@ -928,7 +928,7 @@ public class GameSetting
 					for(int i=0;i<ACHIEVEMENT_GUNCOLLECT.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							ACHIEVEMENT_GUNCOLLECT[i] = Convert.ToString(xmlReader.content);
+							ACHIEVEMENT_GUNCOLLECT[i] = xmlReader.content;
 					}
 				}
 			}
@@ -940,7 +940,7 @@ public class GameSetting
 					for(int i=0;i<ACHIEVEMENT_GUNMASTER.Length;i++)
 					{
 						if(xmlReader.tagName == i.ToString() && xmlReader.isOpeningTag )
-							ACHIEVEMENT_GUNMASTER[i] = Convert.ToString(xmlReader.content);
+							ACHIEVEMENT_GUNMASTER[i] = xmlReader.content;
 					}
 				}
 			}

@@ -114,8 +114,7 @@ public class GradePopUpScript : MonoBehaviour {
     
     void SetScript(bool bOn)
     {
-        GradePopUpScript m_sGetPopUp = GetComponent("GradePopUpScript") as GradePopUpScript;
-        m_sGetPopUp.enabled = bOn;
+        enabled = bOn;
         GameManager.instance.SetView(gameObject, bOn);
            
         if (bOn == true)
@@ -137,8 +136,7 @@ public class GradePopUpScript : MonoBehaviour {
 
     void SetTitleLevel()
     {        
-        int XP          = GameManager.instance.UserExp;
-        Level lv        = GameManager.instance.GetLevel(XP);        
+        Level lv        = GameManager.instance.GetLevel(GameManager.instance.UserExp);        
         
         if ( lv.iId == HELLGATE_MINLEVEL )
         {
@@ -204,8 +202,7 @@ public class GradePopUpScript : MonoBehaviour {
             if ( screen.phase == TouchPhase.Ended )
             {
                 RaycastHit hit;
-                Vector3 posTouch = (Vector3)screen.position;
-                Ray ray = Camera.main.ScreenPointToRay(posTouch);
+                Ray ray = Camera.main.ScreenPointToRay(screen.position);
 
                 if (Physics.Raycast(ray, out hit))
                 {                    

@@ -486,10 +486,10 @@ public class HellResultScript : MonoBehaviour
 			GameObject objText = (GameObject)Instantiate(m_objTextPrivateRank);
 			objText.transform.parent = m_arrTextPrivateRank.transform;
 			objText.transform.localPosition = new Vector3(133.0f, 60.0f + HEIGHT_RANK * iLoop);
-            objText.transform.localScale = new Vector3(7.4f, 7.6f, 1.0f); ;
+            objText.transform.localScale = new Vector3(7.4f, 7.6f, 1.0f);
 			
 			int iRank = iLoop + 1;
-            objText.GetComponent<TextMesh>().text = iRank.ToString() + "" + GameSetting.instance.GetRankString(iRank);
+            objText.GetComponent<TextMesh>().text = iRank.ToString() + GameSetting.instance.GetRankString(iRank);
             
             GameObject objKilledText = (GameObject)Instantiate(m_objTextPrivateKilled);
 			objKilledText.transform.parent = m_arrTextPrivateRank.transform;
@@ -615,8 +615,7 @@ public class HellResultScript : MonoBehaviour
 	private void SetScript( bool bOn)
 	{
 
-		HellResultScript script = GetComponent("HellResultScript") as HellResultScript;
-		script.enabled = bOn;
+		enabled = bOn;
 		
 		if(bOn==true)
 		{
@@ -847,8 +846,7 @@ public class HellResultScript : MonoBehaviour
 		SetScript(false);
 		CameraFade m_sFade = GetComponent<CameraFade>();
 		m_sFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
-		AsyncOperation async = Application.LoadLevelAsync(strScene);
-		yield return async;
+		yield return Application.LoadLevelAsync(strScene);
 	}
 
 	void Quit()
@@ -869,10 +867,9 @@ public class HellResultScript : MonoBehaviour
         {
 			UpdateGauge();
 		
-			iPhoneToMouse.pos mosPosi = new iPhoneToMouse.pos();
 			if (iPhoneToMouse.touchCount > 0)
 			{
-				mosPosi = iPhoneToMouse.GetTouch(0);
+				iPhoneToMouse.pos mosPosi = iPhoneToMouse.GetTouch(0);
 
 				if (mosPosi.phase == TouchPhase.Moved || mosPosi.phase == TouchPhase.Stationary)
 				{
@@ -892,9 +889,7 @@ public class HellResultScript : MonoBehaviour
 				{
 					RaycastHit hit ;
 
-					Vector3 vInput = (Vector3)mosPosi.position;
-					
-					Ray ray = Camera.main.ScreenPointToRay(vInput);
+					Ray ray = Camera.main.ScreenPointToRay(mosPosi.position);
 					 
 					if (Physics.Raycast(ray, out hit))
 					{
@@ -937,7 +932,7 @@ public class HellResultScript : MonoBehaviour
 
                             string strName = "Hell Wave Score";
                             string strMessage = "I Killed " + GameManager.instance.CurrentHellWaveMaxKill.ToString() + " Zombies in the Hell Wave!";
-                            string strWave = "Cleared Wave: " + GameManager.instance.CurrentHellWave.ToString(); ;
+                            string strWave = "Cleared Wave: " + GameManager.instance.CurrentHellWave.ToString();
 
                             GameManager.instance.FacebookFeed(FEEDMESSAGE.FEED_HELL, strName, strMessage, strWave);
                             // In test mode the completion callback is called directly instead of

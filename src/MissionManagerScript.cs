@@ -117,8 +117,7 @@ public class MissionManagerScript : MonoBehaviour
         //무기 경험치
         GameObject objUI_mission_weaponguage = GameObject.Find("UI_mission_weaponguage").gameObject;
         Vector3 vScale = objUI_mission_weaponguage.transform.localScale;
-        float fScaleX = vScale.x;
-        vScale.x = fScaleX * m_cGun.ExpRate;
+        vScale.x *= m_cGun.ExpRate;
         objUI_mission_weaponguage.transform.localScale = vScale;        
 
         m_bScroll   = false;        
@@ -358,8 +357,7 @@ public class MissionManagerScript : MonoBehaviour
     {
         // This turns this component's own Update on or off, which is how input is blocked while a
         // popup is open. The ad is recreated only when input comes back on.
-        MissionManagerScript m_sMissionManager = GetComponent("MissionManagerScript") as MissionManagerScript;
-        m_sMissionManager.enabled = bOn;
+        enabled = bOn;
         if (bOn == true)
         {
             GameSetting.instance.DestoryAd();
@@ -383,10 +381,9 @@ public class MissionManagerScript : MonoBehaviour
         CameraFade m_sFade = GetComponent<CameraFade>();
         m_sFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
 
-        AsyncOperation async = Application.LoadLevelAsync(strScene);
         // Input is turned off first, so no touch can start a second load while the fade and async
         // load run.
-        yield return async;
+        yield return Application.LoadLevelAsync(strScene);
     }
 
     // 미션스테이지 슬롯 생성
@@ -394,7 +391,6 @@ public class MissionManagerScript : MonoBehaviour
     {                      
         Vector3 CreatePos = new Vector3(59.0f, -162.0f, -50.0f);
 
-        int iCurWeaponIndex = GameManager.instance.Set - 1;                
         // This is the next stage allowed to open. It starts at 1 so the first stage is always
         // playable, and each cleared stage pushes it to the one after.
         int iClearCount     = 1;  // 최고 클리어 수
@@ -448,7 +444,7 @@ public class MissionManagerScript : MonoBehaviour
 
                 //그레이드
                 GameObject objGradeUI = slot.transform.FindChild("UI_mission_grade").gameObject;               
-                slot.transform.FindChild("GradeParticle").gameObject.GetComponent<ParticleEmitter>().enabled = (iGrade == GRADE.GRADE_S)? true : false;
+                slot.transform.FindChild("GradeParticle").gameObject.GetComponent<ParticleEmitter>().enabled = iGrade == GRADE.GRADE_S;
                 
                 string strTexuture = "Textures/Grade/UI_result_grade" + GameManager.instance.GradeToString(iGrade);
                 Texture2D gradeTex =(Texture2D)Resources.Load(strTexuture);
@@ -612,8 +608,7 @@ public class MissionManagerScript : MonoBehaviour
                 }
 
                 RaycastHit hit;
-                Vector2 posTouch = screen.position;
-                Ray ray = Camera.main.ScreenPointToRay(posTouch);
+                Ray ray = Camera.main.ScreenPointToRay(screen.position);
 
                 // A release after less than 6 units of travel counts as a tap and is ray-tested.
                 // Anything longer snaps the page.

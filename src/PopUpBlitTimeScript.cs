@@ -114,8 +114,7 @@ public class PopUpBlitTimeScript : MonoBehaviour
 	void SetScript(bool bOn)
 	{
 		// Disabling this script stops Update, so taps are ignored while a child pop-up is open.
-		PopUpBlitTimeScript script = GetComponent("PopUpBlitTimeScript") as PopUpBlitTimeScript;
-		script.enabled = bOn;
+		enabled = bOn;
 	}
 		
 	void Update () 
@@ -126,11 +125,10 @@ public class PopUpBlitTimeScript : MonoBehaviour
 			if(touch.phase == TouchPhase.Ended)
 			{
 				RaycastHit hit;
-				Vector3 vTouch = (Vector3)touch.position;
 				
 				// Rays use the camera passed in through SetCamera, so SetCamera must be called
 				// before the first touch.
-				Ray ray = m_cCamera.ScreenPointToRay(vTouch);
+				Ray ray = m_cCamera.ScreenPointToRay(touch.position);
 				
 				if (Physics.Raycast (ray, out hit)) 
 				{

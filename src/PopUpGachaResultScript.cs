@@ -92,9 +92,8 @@ public class PopUpGachaResultScript : MonoBehaviour
 			if(touch.phase == TouchPhase.Ended)
 			{
 				RaycastHit hit;
-				Vector3 vTouch = (Vector3)touch.position;
 				
-				Ray ray = Camera.main.ScreenPointToRay(vTouch);
+				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				
 				if (Physics.Raycast (ray, out hit)) 
 				{

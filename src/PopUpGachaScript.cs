@@ -50,8 +50,7 @@ public class PopUpGachaScript : MonoBehaviour
 	
 	void SetScript(bool bOn)
 	{
-		PopUpGachaScript script = GetComponent("PopUpGachaScript") as PopUpGachaScript;
-		script.enabled = bOn;
+		enabled = bOn;
 		
 		if(bOn)
 		{
@@ -158,9 +157,8 @@ public class PopUpGachaScript : MonoBehaviour
 			if(touch.phase == TouchPhase.Ended)
 			{
 				RaycastHit hit;
-				Vector3 vTouch = (Vector3)touch.position;
 				
-				Ray ray = Camera.main.ScreenPointToRay(vTouch);
+				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				
 				if (Physics.Raycast (ray, out hit)) 
 				{

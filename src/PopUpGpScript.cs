@@ -25,8 +25,7 @@ public class PopUpGpScript : MonoBehaviour
 	
 	void SetScript(bool bOn)
 	{
-		PopUpGpScript script = GetComponent("PopUpGpScript") as PopUpGpScript;
-		script.enabled = bOn;
+		enabled = bOn;
 	}
 	
 	void SetCharge()
@@ -89,9 +88,8 @@ public class PopUpGpScript : MonoBehaviour
 			if(touch.phase == TouchPhase.Ended)
 			{
 				RaycastHit hit;
-				Vector3 vTouch = (Vector3)touch.position;
 				
-				Ray ray = m_cCamera.ScreenPointToRay(vTouch);
+				Ray ray = m_cCamera.ScreenPointToRay(touch.position);
 				
 				if (Physics.Raycast (ray, out hit)) 
 				{

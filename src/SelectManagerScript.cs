@@ -120,8 +120,7 @@ public class SelectManagerScript : MonoBehaviour {
 			objStartScript.enabled = true;
 			objStartScript.SendMessage("SetRightX", MAX_RIGHT_X);
 			objStartScript.SendMessage("OnEnable");
-			SelectManagerScript objManager = GetComponent("SelectManagerScript") as SelectManagerScript;
-			objManager.enabled = false;
+			enabled = false;
 			
 			GameManager.instance.StartSelect = true;
 			
@@ -206,7 +205,7 @@ public class SelectManagerScript : MonoBehaviour {
 		//기본
 		string strLabel = bKorea ? "Select/logo_zh" : "Select/logo_en";
 		// bKorea is always false here, so the English logo always loads.
-		GameObject objLogo = (GameObject)GameObject.Instantiate( Resources.Load(strLabel)) as GameObject;
+		GameObject objLogo = (GameObject)GameObject.Instantiate( Resources.Load(strLabel));
 		objLogo.transform.parent = GameObject.Find("logo").gameObject.transform;
 		objLogo.transform.localPosition = new Vector3(0,0,0);
 		objLogo.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -345,8 +344,7 @@ public class SelectManagerScript : MonoBehaviour {
 	/// </summary>
 	private void SetScript( bool bOn)
 	{
-		SelectManagerScript     objManager = GetComponent("SelectManagerScript") as SelectManagerScript;
-		objManager.enabled = bOn;
+		enabled = bOn;
 		
 		if(bOn)
 		{		
@@ -547,9 +545,8 @@ public class SelectManagerScript : MonoBehaviour {
 		else if(GameManager.instance.PurchaseSet < GunData.iCategory)
 		{
 			m_sPopUpMessage.SetControl(m_objControlBar);
-			int iMax = GameManager.instance.PurchaseSet;
 			m_sPopUpMessage.SetEnable(true);
-			m_sPopUpMessage.SetMessage(PopUpScript.eMessagePopUp.UnLock,  Language.Get("popup_text01") + " " +  iMax.ToString() +Language.Get("popup_text02") );
+			m_sPopUpMessage.SetMessage(PopUpScript.eMessagePopUp.UnLock,  Language.Get("popup_text01") + " " +  GameManager.instance.PurchaseSet.ToString() +Language.Get("popup_text02") );
 			
 			//팝업창 띄우기 위한 꼼수.
 			m_objControlBar.SendMessage("SetScript", false);
@@ -580,7 +577,7 @@ public class SelectManagerScript : MonoBehaviour {
 		for(int i = 1 ; i <= GameSetting.MAX_SET; i ++)
 		{
 			// Closes pages named page_gun01 to page_gun05; GameObject.Find fails if any is absent.
-			GameObject.Find("page_gun0" + i.ToString() ).gameObject.SendMessage("PageClose", null);;
+			GameObject.Find("page_gun0" + i.ToString() ).gameObject.SendMessage("PageClose", null);
 		}
 	}
 	
@@ -611,7 +608,7 @@ public class SelectManagerScript : MonoBehaviour {
 			m_objControlBar.SendMessage("SetScript", false);
 			return;
 		}
-		GameObject objGunCategory = (GameObject) GameObject.Instantiate(Resources.Load("Select/Gun_CheckList_UI")) as  GameObject;
+		GameObject objGunCategory = (GameObject) GameObject.Instantiate(Resources.Load("Select/Gun_CheckList_UI"));
 		objGunCategory.transform.parent = Camera.main.transform;
 		objGunCategory.transform.localPosition = new Vector3(0, 0, 20);
 		
@@ -630,7 +627,7 @@ public class SelectManagerScript : MonoBehaviour {
 		GameObject objTouchTrophy = GameObject.Find("TouchTrophy").gameObject;
 		GameManager.instance.SetView(objTouchTrophy, false);
 
-		GameObject objTrophyList = (GameObject) GameObject.Instantiate(Resources.Load("Common/PopUp/TrophyListPopUp")) as  GameObject;
+		GameObject objTrophyList = (GameObject) GameObject.Instantiate(Resources.Load("Common/PopUp/TrophyListPopUp"));
 		objTrophyList.transform.parent = Camera.main.transform;
 		objTrophyList.transform.localPosition = new Vector3(0, 0, 10);
 		objTrophyList.SendMessage("SetControl", this.gameObject);
@@ -647,10 +644,8 @@ public class SelectManagerScript : MonoBehaviour {
 		m_objControlBarScroll.SendMessage("SetNum", m_iObjective);
 		
 		
-		Vector3 vBasic = this.m_vBasic;
 		// Page 6 rests six screen widths right of the first page, matching LAST_POSITION.
-		vBasic.x = FIRST_POSITION.x + GameSetting.SCREEN_WIDTH * UPDATE_NOTICE_PAGE;
-		m_vBasic = vBasic;
+		m_vBasic.x = FIRST_POSITION.x + GameSetting.SCREEN_WIDTH * UPDATE_NOTICE_PAGE;
 		
 		m_iDir = 1;
 		Scroll(0.6f);
@@ -691,7 +686,7 @@ public class SelectManagerScript : MonoBehaviour {
 		}
 		else
 		{
-			m_objPopUpAchievement = (GameObject) GameObject.Instantiate(Resources.Load("Common/PopUp/Achievementspopup")) as GameObject;
+			m_objPopUpAchievement = (GameObject) GameObject.Instantiate(Resources.Load("Common/PopUp/Achievementspopup"));
 			m_objPopUpAchievement.transform.parent = Camera.main.transform;
 			m_objPopUpAchievement.transform.localPosition = new Vector3(0, 0, 10);
 			
@@ -849,7 +844,6 @@ public class SelectManagerScript : MonoBehaviour {
 				
 				
 				float fDistanceX = (transform.position.x - m_vBasic.x) ;
-				float fTestX = Mathf.Abs( (transform.position.x - m_vBasic.x) );
 				
 				//눌렀는데 이동을 크게 하지 않았다면 추가로 무기 선택을 누른것으로 본다.
 				if(GameSetting.MAX_MOVEVALUE > Mathf.Abs( fDistanceX ) )
@@ -960,7 +954,7 @@ public class SelectManagerScript : MonoBehaviour {
 				
 				m_vBasic.y = transform.position.y;
 				
-				float fMoveValue = Mathf.Abs(fTestX);
+				float fMoveValue = Mathf.Abs(fDistanceX);
 				// A release past half a screen always flips the page; a shorter but fast flick
 				// (within 0.8 s of touch-down and over m_fTouchMove units) also flips. Otherwise
 				// the strip springs back toward m_vBasic.

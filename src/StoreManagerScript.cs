@@ -305,7 +305,6 @@ public class StoreManagerScript : MonoBehaviour
 		SItem[] arrItemData			= GameManager.instance.ItemData;
 		
 		var iCount			= 0;
-		var objParent					= GameObject.Find("Bar_Upper").gameObject;
 
 		// 현재 업그레이드된 아이템만 보여준다(수류탄, 브릿타임 제외)
 		// - 강철볼
@@ -322,9 +321,7 @@ public class StoreManagerScript : MonoBehaviour
 		// decides the order on the bar.
 		for(int i = arrItemData.Length - 1; i > -1; i--)
 		{
-			SItem tData			= arrItemData[i];
-
-			tData		= GameManager.instance.GetLevelUpItem(tData);
+			SItem tData			= GameManager.instance.GetLevelUpItem(arrItemData[i]);
 
 			if(GameSetting.instance.HasSmallIcon(tData))
 			{
@@ -539,8 +536,7 @@ public class StoreManagerScript : MonoBehaviour
 	{
 		// Disabling this component halts Update; re-enabling also refreshes slots and replaces the
 		// ad banner.
-		var script	= GetComponent("StoreManagerScript") as StoreManagerScript;
-		script.enabled	= bOn;
+		enabled = bOn;
 		
 		if(bOn)
 		{
@@ -737,14 +733,7 @@ public class StoreManagerScript : MonoBehaviour
 				objSlot.transform.FindChild("Gp").renderer.enabled			= true;
 			}
 
-			if(!sItem.bConsume)
-			{
-				GameManager.instance.SetView(objSlot.transform.FindChild("Text_ItemPrice").gameObject, !sItem.bConsume);
-			}
-			else
-			{
-				GameManager.instance.SetView(objSlot.transform.FindChild("Text_ItemPrice").gameObject, !sItem.bConsume);
-			}
+			GameManager.instance.SetView(objSlot.transform.FindChild("Text_ItemPrice").gameObject, !sItem.bConsume);
 
 			GameObject objEquip	= objSlot.transform.FindChild("Store_Equip").gameObject;
 			GameManager.instance.SetView(objEquip, sItem.Equip);
@@ -882,11 +871,11 @@ public class StoreManagerScript : MonoBehaviour
 		// 좌우 버튼 클릭시 구매 아이템의 선택(오른쪽, 왼쪽)
 		if(1.0f == m_fDir)
 		{
-			m_vTarget.x		+= (float)(ITEM_INTERVAL);
+			m_vTarget.x		+= ITEM_INTERVAL;
 		}
 		else
 		{
-			m_vTarget.x		-= (float)(ITEM_INTERVAL);
+			m_vTarget.x		-= ITEM_INTERVAL;
 		}
 		
 		// Clamped to the list ends; the direction is flipped so AutoScroll approaches the clamped
