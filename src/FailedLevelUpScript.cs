@@ -7,45 +7,45 @@ public class FailedLevelUpScript : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {	
-        GunData m_cGun = GameManager.instance.GetGunData(string.Empty);
+        GunData cGun = GameManager.instance.GetGunData(string.Empty);
 
 
         // This is the kill count from the mission just failed; it is added on top of the weapon's
         // saved total.
-        int LastTotalKill = ZombieManagerScript.ResultGameData.iCountZombieKill;      
+        int iRoundKill = ZombieManagerScript.ResultGameData.iCountZombieKill;      
         
         // Saved kills are loaded before the sum, so the total builds on the stored count and not
         // on a stale in-memory value.
-        m_cGun.LoadKill();
-        int Kill = m_cGun.TotalKill + LastTotalKill;
+        cGun.LoadKill();
+        int iTotalKill = cGun.TotalKill + iRoundKill;
 
         // Levels before and after are worked out from the old and new totals; TotalKill is
         // overwritten only after that.
-        int iLastLevel  = m_cGun.GetLevel(m_cGun.TotalKill);
-        int iCurLevel = m_cGun.GetLevel(Kill);
+        int iLastLevel  = cGun.GetLevel(cGun.TotalKill);
+        int iCurLevel = cGun.GetLevel(iTotalKill);
 
         
-        m_cGun.TotalKill = Kill;
-        m_cGun.SaveTotalKill();
+        cGun.TotalKill = iTotalKill;
+        cGun.SaveTotalKill();
 
         // 레벨업 팝업내용변경        
         TextMesh txtWeapone = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_WeaponName").GetComponent<TextMesh>();    
-        txtWeapone.text = m_cGun.strName;
+        txtWeapone.text = cGun.strName;
 
         TextMesh txtLevel = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumWeaponLv").GetComponent<TextMesh>();    
-        txtLevel.text = m_cGun.Level.ToString();
+        txtLevel.text = cGun.Level.ToString();
 
         TextMesh txtDamage = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumDamage").GetComponent<TextMesh>();    
-        txtDamage.text = m_cGun.fDamage.ToString();
+        txtDamage.text = cGun.fDamage.ToString();
 
         TextMesh txtRate = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumRate").GetComponent<TextMesh>();    
-        txtRate.text = m_cGun.ShootingSpeed().ToString();              
+        txtRate.text = cGun.ShootingSpeed().ToString();              
      
         TextMesh txtCartridge = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumCartridge").GetComponent<TextMesh>();    
-        txtCartridge.text = m_cGun.iBullet.ToString();       
+        txtCartridge.text = cGun.iBullet.ToString();       
         
         TextMesh txtDuration = m_objNoticeWeaphoneLevelUp.transform.FindChild("Text_NumDuration").GetComponent<TextMesh>();    
-        txtDuration.text = m_cGun.fDuration.ToString(); 
+        txtDuration.text = cGun.fDuration.ToString(); 
     }
 
     private void Update() 

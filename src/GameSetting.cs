@@ -281,19 +281,19 @@ public class GameSetting
 		}
 		else if(Idata.bConsume)
 		{
-			int iTemCount = 0;
+			int iItemCount = 0;
 			if(Idata.iType == 6)
-				iTemCount = GameManager.instance.BlitTime;
+				iItemCount = GameManager.instance.BlitTime;
 			else if(Idata.iType == 7)
-				iTemCount = GameManager.instance.Grenade;
+				iItemCount = GameManager.instance.Grenade;
 				
 			// Both item counts are capped at MAXVIEW_BLITTIME (999) so the label never shows more
 			// than three digits.
-			if(MAXVIEW_BLITTIME < iTemCount)
-				iTemCount = MAXVIEW_BLITTIME;
+			if(MAXVIEW_BLITTIME < iItemCount)
+				iItemCount = MAXVIEW_BLITTIME;
 				
 			TextMesh tmText = gObj.transform.FindChild("Text_ItemText").GetComponent<TextMesh>();
-			tmText.text = iTemCount.ToString();
+			tmText.text = iItemCount.ToString();
 		}
 		else
 		{
@@ -435,11 +435,11 @@ public class GameSetting
 			float rate = AdMobAndroid.getScreenDensity();
 			
 			float left = ((160) +  (fLeft)) * rate;
-			float right = (Screen.width / 2) - left;
+			float xpos = (Screen.width / 2) - left;
 			
 			float ypos = (bUp) ? 0f : Screen.height - (50 * rate);
 			
-			AdMobAndroid.createBanner( AdMobAndroidAd.BOTTOM, right, ypos);
+			AdMobAndroid.createBanner( AdMobAndroidAd.BOTTOM, xpos, ypos);
 		}
 		
 	}
@@ -555,17 +555,17 @@ public class GameSetting
 	/// </summary>
 	public string GetRankString(int iRank)
 	{
-		string st = string.Empty;
+		string strSuffix = string.Empty;
 		if(iRank == 1)
-			st = "st";
+			strSuffix = "st";
 		else if(iRank == 2)
-			st = "nd";
+			strSuffix = "nd";
 		else if(iRank == 3)
-			st = "rd";
+			strSuffix = "rd";
 		else
-			st = "th";
+			strSuffix = "th";
 		
-		return st;
+		return strSuffix;
 	}
 	
 
@@ -585,9 +585,9 @@ public class GameSetting
 		
 		EndAdPopCorn();
 		
-		CameraFade m_sFade = objCamera.GetComponent<CameraFade>();
+		CameraFade camFade = objCamera.GetComponent<CameraFade>();
 		
-		m_sFade.StartFade(instance.FADE_START, FADE_TIME);
+		camFade.StartFade(instance.FADE_START, FADE_TIME);
 		
 		yield return Application.LoadLevelAsync(strScene);
 	}

@@ -22,8 +22,8 @@ public class HellResultScript : MonoBehaviour
     private Dictionary<string,bool> m_arrPopUp = new Dictionary<string, bool>();
     
 	private System.Collections.ArrayList m_arrObjective    = null;
-	private GameObject					 m_arrTextPrivateRank = null;
-	private GameObject					 m_arrTextWorldRank = null;
+	private GameObject					 m_objPrivateRankList = null;
+	private GameObject					 m_objWorldRankList = null;
 	
 	private int[]	m_arrRank = new int[MAX_PRIVATE_RANK];
 	private int		m_iMyPrivateRank = 0;
@@ -204,9 +204,9 @@ public class HellResultScript : MonoBehaviour
 
 	private void FadeIn()
 	{
-		CameraFade FadeScript = GetComponent<CameraFade>();
-		FadeScript.SetScreenOverlayColor(GameSetting.instance.FADE_START);
-		FadeScript.StartFade(GameSetting.instance.FADE_END,1.5f);
+		CameraFade camFade = GetComponent<CameraFade>();
+		camFade.SetScreenOverlayColor(GameSetting.instance.FADE_START);
+		camFade.StartFade(GameSetting.instance.FADE_END,1.5f);
 	}
 	
 	private void Start()
@@ -346,8 +346,8 @@ public class HellResultScript : MonoBehaviour
 		m_objBackRight					= transform.FindChild("back2").gameObject;
 		m_objBarUp						= transform.FindChild("Bar_Upper").gameObject;
 		m_objBar						= m_objBarUp.transform.FindChild("UI_result_exp").gameObject;
-		m_arrTextPrivateRank			= m_objBackLeft.transform.FindChild("TextRank").gameObject;
-		m_objPrivateRankBar				= m_arrTextPrivateRank.transform.FindChild("YourRankBar").gameObject;
+		m_objPrivateRankList			= m_objBackLeft.transform.FindChild("TextRank").gameObject;
+		m_objPrivateRankBar				= m_objPrivateRankList.transform.FindChild("YourRankBar").gameObject;
         m_objFaceBook = m_objBackRight.transform.FindChild("Facebook").gameObject;
         m_objTwitter = m_objBackRight.transform.FindChild("Twitter").gameObject;
 	}
@@ -484,7 +484,7 @@ public class HellResultScript : MonoBehaviour
 		for (int iLoop = 0; iLoop < MAX_PRIVATE_RANK; ++iLoop)
 		{
 			GameObject objText = (GameObject)Instantiate(m_objTextPrivateRank);
-			objText.transform.parent = m_arrTextPrivateRank.transform;
+			objText.transform.parent = m_objPrivateRankList.transform;
 			objText.transform.localPosition = new Vector3(133.0f, 60.0f + HEIGHT_RANK * iLoop);
             objText.transform.localScale = new Vector3(7.4f, 7.6f, 1.0f);
 			
@@ -492,7 +492,7 @@ public class HellResultScript : MonoBehaviour
             objText.GetComponent<TextMesh>().text = iRank.ToString() + GameSetting.instance.GetRankString(iRank);
             
             GameObject objKilledText = (GameObject)Instantiate(m_objTextPrivateKilled);
-			objKilledText.transform.parent = m_arrTextPrivateRank.transform;
+			objKilledText.transform.parent = m_objPrivateRankList.transform;
 			objKilledText.transform.localPosition = new Vector3(423.0f, 89.0f + HEIGHT_RANK * iLoop);
 			objKilledText.transform.localScale = new Vector3(39.5f, 40.0f, 1.0f);
 			
@@ -520,13 +520,13 @@ public class HellResultScript : MonoBehaviour
 		// Rows with index 0 to 6 fit in the first view, so no shift is applied.
 		if(MAX_VIEW_RANK > m_iMyPrivateRank)
 		{
-			m_arrTextPrivateRank.transform.localPosition += new Vector3(0.0f, 0.0f);
+			m_objPrivateRankList.transform.localPosition += new Vector3(0.0f, 0.0f);
 		}
 		else
 		{
 			// Scrolls the list so the player's row is the last visible one. Example: rank index 9
 			// with 7 visible rows shifts by (9 + 1 - 7) * 44 = 132 units upward.
-			m_arrTextPrivateRank.transform.localPosition += new Vector3(0.0f, (m_iMyPrivateRank + 1 - MAX_VIEW_RANK) * Mathf.Abs( HEIGHT_RANK));
+			m_objPrivateRankList.transform.localPosition += new Vector3(0.0f, (m_iMyPrivateRank + 1 - MAX_VIEW_RANK) * Mathf.Abs( HEIGHT_RANK));
 		}
 	}
 	
@@ -796,9 +796,9 @@ public class HellResultScript : MonoBehaviour
 		{
 			float fGage = GameManager.instance.LevelRate(m_iAfterExp);
 			//speed perSecond
-			float fTime = fGage / m_fGaugeTime;
+			float fSpeed = fGage / m_fGaugeTime;
 
-			m_fGaugeAni = m_fGaugeAni + (fTime * Time.deltaTime);
+			m_fGaugeAni = m_fGaugeAni + (fSpeed * Time.deltaTime);
 			
 			if( fGage <= m_fGaugeAni)
 			{
@@ -829,7 +829,7 @@ public class HellResultScript : MonoBehaviour
 			vPos.y = fMax;
 		}
 		
-		m_arrTextPrivateRank.transform.localPosition = vPos;
+		m_objPrivateRankList.transform.localPosition = vPos;
 	}
 	
 	private void StarNextLevel( string strNextScene)
@@ -844,8 +844,8 @@ public class HellResultScript : MonoBehaviour
 	{
 
 		SetScript(false);
-		CameraFade m_sFade = GetComponent<CameraFade>();
-		m_sFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
+		CameraFade camFade = GetComponent<CameraFade>();
+		camFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
 		yield return Application.LoadLevelAsync(strScene);
 	}
 
@@ -869,27 +869,27 @@ public class HellResultScript : MonoBehaviour
 		
 			if (iPhoneToMouse.touchCount > 0)
 			{
-				iPhoneToMouse.pos mosPosi = iPhoneToMouse.GetTouch(0);
+				iPhoneToMouse.pos touch = iPhoneToMouse.GetTouch(0);
 
-				if (mosPosi.phase == TouchPhase.Moved || mosPosi.phase == TouchPhase.Stationary)
+				if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
 				{
-					if (Screen.width / 2 > mosPosi.position.x)
+					if (Screen.width / 2 > touch.position.x)
 					{
-						Vector3 vPrivatePos = m_arrTextPrivateRank.transform.localPosition;
+						Vector3 vPrivatePos = m_objPrivateRankList.transform.localPosition;
 						
 						// Drag delta is doubled so a short swipe moves the table further; only
 						// touches on the left half of the screen scroll the private ranking.
-						vPrivatePos.y += mosPosi.deltaPosition.y * 2;
+						vPrivatePos.y += touch.deltaPosition.y * 2;
                         
 						SetPrivateRankPostion(vPrivatePos);
 					}
 				}
 
-				if(mosPosi.phase == TouchPhase.Ended )
+				if(touch.phase == TouchPhase.Ended )
 				{
 					RaycastHit hit ;
 
-					Ray ray = Camera.main.ScreenPointToRay(mosPosi.position);
+					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					 
 					if (Physics.Raycast(ray, out hit))
 					{

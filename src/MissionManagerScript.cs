@@ -51,9 +51,9 @@ public class MissionManagerScript : MonoBehaviour
    
     void FadeIn()
     {
-        CameraFade     m_sFade      = GetComponent<CameraFade>();    
-        m_sFade.SetScreenOverlayColor(GameSetting.instance.FADE_START);
-        m_sFade.StartFade(GameSetting.instance.FADE_END, 1.5f);
+        CameraFade     camFade      = GetComponent<CameraFade>();    
+        camFade.SetScreenOverlayColor(GameSetting.instance.FADE_START);
+        camFade.StartFade(GameSetting.instance.FADE_END, 1.5f);
     }
 
     void Awake() 
@@ -91,16 +91,16 @@ public class MissionManagerScript : MonoBehaviour
         CreateStage();
         SetMissionHell();
                
-        GunData m_cGun = GameManager.instance.GetGunData(string.Empty);
-        m_cGun.LoadKill();
+        GunData cGun = GameManager.instance.GetGunData(string.Empty);
+        cGun.LoadKill();
 
         // 무기
-        TextMesh txtRandomText = GameObject.Find("Text_WeaponName").GetComponent<TextMesh>();
-        txtRandomText.text = GameManager.instance.strGun;
+        TextMesh txtWeaponName = GameObject.Find("Text_WeaponName").GetComponent<TextMesh>();
+        txtWeaponName.text = GameManager.instance.strGun;
 
         //레벨
         TextMesh txtLevel = GameObject.Find("Text_NumWeaponLv").GetComponent<TextMesh>();        
-        txtLevel.text       = "Lv. " + m_cGun.Level.ToString() + "/" + m_cGun.iMaxLevel.ToString();              
+        txtLevel.text       = "Lv. " + cGun.Level.ToString() + "/" + cGun.iMaxLevel.ToString();              
      
         //셋트
         ExText txtSet = GameObject.Find("Text_Set").GetComponent<ExText>();
@@ -117,7 +117,7 @@ public class MissionManagerScript : MonoBehaviour
         //무기 경험치
         GameObject objUI_mission_weaponguage = GameObject.Find("UI_mission_weaponguage").gameObject;
         Vector3 vScale = objUI_mission_weaponguage.transform.localScale;
-        vScale.x *= m_cGun.ExpRate;
+        vScale.x *= cGun.ExpRate;
         objUI_mission_weaponguage.transform.localScale = vScale;        
 
         m_bScroll   = false;        
@@ -195,9 +195,9 @@ public class MissionManagerScript : MonoBehaviour
 
         if (bMedal == true)
         {
-            int iWeaponId = GameManager.instance.Set - 1;
-            int iGroup = GameManager.instance.GetCurrentGroupNum(iWeaponId);
-            bool bHad = GameManager.instance.HasMedal(iWeaponId, iGroup);
+            int iSet = GameManager.instance.Set - 1;
+            int iGroup = GameManager.instance.GetCurrentGroupNum(iSet);
+            bool bHad = GameManager.instance.HasMedal(iSet, iGroup);
 
             // The key is checked so that TestPopUp, which runs next and also adds "Medal", cannot
             // throw on a duplicate key.
@@ -296,9 +296,9 @@ public class MissionManagerScript : MonoBehaviour
         // 10개 스테이지당 1페이지로 이동
         int iMissionPage = iCurStage / 10;
 
-        Vector3 iCurPos = transform.position;        
-        iCurPos.x += SCROLL_INTERVAL * iMissionPage;
-        transform.position = iCurPos;
+        Vector3 vCurPos = transform.position;        
+        vCurPos.x += SCROLL_INTERVAL * iMissionPage;
+        transform.position = vCurPos;
         m_objBar.SendMessage("SetMove", false);
 
         m_iMissionNum = iMissionPage;
@@ -378,8 +378,8 @@ public class MissionManagerScript : MonoBehaviour
     protected IEnumerator NextLevel(string strScene)
     {      
         SetScript(false);
-        CameraFade m_sFade = GetComponent<CameraFade>();
-        m_sFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
+        CameraFade camFade = GetComponent<CameraFade>();
+        camFade.StartFade(GameSetting.instance.FADE_START, GameSetting.FADE_TIME);
 
         // Input is turned off first, so no touch can start a second load while the fade and async
         // load run.
@@ -469,13 +469,13 @@ public class MissionManagerScript : MonoBehaviour
 
         // This is the distance past the last page boundary. Below 2 units the view counts as
         // resting on a page, so the quick-flick override is skipped.
-        float fTestX = Mathf.Abs(transform.position.x - m_vLeft.x) % SCROLL_INTERVAL;
+        float fDistance = Mathf.Abs(transform.position.x - m_vLeft.x) % SCROLL_INTERVAL;
 
         //스크롤방향
         m_fDir = (transform.position.x > m_vBasePosition.x)?1.0f:-1.0f;
 
         //빠르게이동하면 강제로 방향을맞춘다
-        if ( m_fTime < m_fTouchTime + 0.8f &&  2.0f < fTestX)
+        if ( m_fTime < m_fTouchTime + 0.8f &&  2.0f < fDistance)
         {
             if ( 0 < fDeltaX)
             {
@@ -512,8 +512,8 @@ public class MissionManagerScript : MonoBehaviour
 
         // This is the page index sent to the scroll bar. For example, a target 960 units from the
         // left is page 2.
-        float Num = (m_vTarget.x - m_vLeft.x) / SCROLL_INTERVAL;
-        m_objBarScroll.SendMessage("SetNum", (int)Num);               
+        float fPage = (m_vTarget.x - m_vLeft.x) / SCROLL_INTERVAL;
+        m_objBarScroll.SendMessage("SetNum", (int)fPage);               
 
         // The speed is set so that reaching the target takes about 0.15s, whatever the distance.
         m_fScrollSpeed = Mathf.Abs(m_vTarget.x - transform.position.x) / GameSetting.SCROLL_MOVETIME;            
@@ -526,18 +526,18 @@ public class MissionManagerScript : MonoBehaviour
 
         if (m_bScroll == true)
         {
-            Vector3 m_vCurrentPosition = transform.position;
+            Vector3 vCurrentPosition = transform.position;
 
-            m_vCurrentPosition.x += m_fScrollSpeed * Time.deltaTime * m_fDir;
+            vCurrentPosition.x += m_fScrollSpeed * Time.deltaTime * m_fDir;
             // Passing the target counts as arriving, and the position snaps to the target so it
             // never drifts beyond a page boundary.
-            bool bOver = (m_fDir == 1.0f)?(m_vCurrentPosition.x > m_vTarget.x):(m_vCurrentPosition.x < m_vTarget.x);
+            bool bOver = (m_fDir == 1.0f)?(vCurrentPosition.x > m_vTarget.x):(vCurrentPosition.x < m_vTarget.x);
             if (bOver == true)
             {
                 m_bScroll = false;
-                m_vCurrentPosition.x = m_vTarget.x;                   
+                vCurrentPosition.x = m_vTarget.x;                   
             }
-            transform.position = m_vCurrentPosition;
+            transform.position = vCurrentPosition;
         }
     }
 

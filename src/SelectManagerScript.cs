@@ -198,8 +198,8 @@ public class SelectManagerScript : MonoBehaviour {
 		//NEW AN94
 		if( false == GameSetting.instance.CanIndicate(GameSetting.INDICATE_GACHAGUN) )
 		{
-			GameObject objTouchTrophy = GameObject.Find("AN-94_New").gameObject;
-			GameManager.instance.SetView(objTouchTrophy, false);
+			GameObject objGachaGunNew = GameObject.Find("AN-94_New").gameObject;
+			GameManager.instance.SetView(objGachaGunNew, false);
 		}
 		
 		//기본
@@ -305,8 +305,8 @@ public class SelectManagerScript : MonoBehaviour {
 			Vector3 vThisPosition = transform.position;
 			vThisPosition.x += m_fScrollSpeed * Time.deltaTime  * m_iDir;
 			//목표 지점에 도달하면 제자리
-			bool bMove = m_iDir > 0  ? vThisPosition.x >= m_vBasic.x : vThisPosition.x <= m_vBasic.x;
-			if( bMove ) 
+			bool bArrived = m_iDir > 0  ? vThisPosition.x >= m_vBasic.x : vThisPosition.x <= m_vBasic.x;
+			if( bArrived ) 
 			{
 				m_bScroll = false;
 				vThisPosition.x = m_vBasic.x;
@@ -461,11 +461,11 @@ public class SelectManagerScript : MonoBehaviour {
 			}
 		}
 		
-		int iGridCount = GameManager.instance.ReportGunCollect(iTotalPurchaseCount);
+		int iCollectCount = GameManager.instance.ReportGunCollect(iTotalPurchaseCount);
           		
-		if( 0 < iGridCount)
+		if( 0 < iCollectCount)
 		{		
-			m_objObjective.SendMessage("NotificationAchievement",  iGridCount.ToString() + " " + Language.Get("achieve_guncollect"));
+			m_objObjective.SendMessage("NotificationAchievement",  iCollectCount.ToString() + " " + Language.Get("achieve_guncollect"));
 		}
 	}
 	
@@ -517,17 +517,17 @@ public class SelectManagerScript : MonoBehaviour {
 		GameManager.instance.strGun = strGunName;
 		GameManager.instance.Set = this.m_iObjective;
 		m_vLastPosition= this.m_vBasic;
-		GunData GunData = GameManager.instance.GetGunData(strGunName);
+		GunData cGun = GameManager.instance.GetGunData(strGunName);
 		
 		///////////////////////////////////////////////////////
 		//AN_94에 대한 예외처리
 		///////////////////////////////////////////////////////
-		if(GameSetting.GACHA_GUNNAME == GunData.strName)
+		if(GameSetting.GACHA_GUNNAME == cGun.strName)
 		{
 			//더이상 얻을 게 없으니 NEW표시 안나오도록 한다.
 			GameSetting.instance.SetIndicate(GameSetting.INDICATE_GACHAGUN, true);
 			
-			if(GunData.Purchase)				//구매했으면
+			if(cGun.Purchase)				//구매했으면
 			{
 				SetGunInformation(objHit);
 			}
@@ -542,7 +542,7 @@ public class SelectManagerScript : MonoBehaviour {
 				SetScript(false);
 			}
 		}
-		else if(GameManager.instance.PurchaseSet < GunData.iCategory)
+		else if(GameManager.instance.PurchaseSet < cGun.iCategory)
 		{
 			m_sPopUpMessage.SetControl(m_objControlBar);
 			m_sPopUpMessage.SetEnable(true);
@@ -552,12 +552,12 @@ public class SelectManagerScript : MonoBehaviour {
 			m_objControlBar.SendMessage("SetScript", false);
 				SetScript(false);
 		}
-		else if(!GameManager.instance.CompleteLevel(GunData) )
+		else if(!GameManager.instance.CompleteLevel(cGun) )
 		{
 			m_sPopUpMessage.SetControl(m_objControlBar);
 			m_sPopUpMessage.SetEnable(true);
 			// Difficulty 2 selects a different unlock message than every other difficulty.
-			string strStage = GunData.iDifficulty == 2 ? GameSetting.MISSION_EXPERT : GameSetting.MISSION_NIGHTMARE;
+			string strStage = cGun.iDifficulty == 2 ? GameSetting.MISSION_EXPERT : GameSetting.MISSION_NIGHTMARE;
 			m_sPopUpMessage.SetMessage(PopUpScript.eMessagePopUp.Stage,  Language.Get(strStage) );
 			
 			//팝업창 띄우기 위한 꼼수.
@@ -726,8 +726,8 @@ public class SelectManagerScript : MonoBehaviour {
 			Language.Get("popup_datatrans"), Language.Get("popup_datatrans_yes"), Language.Get("update_no") );
 		
 		//이거 한번 누르고 나면은 없애도 된다.
-		GameObject objTouchTrophy = GameObject.Find("DataTrans_Touch").gameObject;
-		GameManager.instance.SetView(objTouchTrophy, false);
+		GameObject objDataTransTouch = GameObject.Find("DataTrans_Touch").gameObject;
+		GameManager.instance.SetView(objDataTransTouch, false);
 	}
 	
 	private void PressedLike()
@@ -789,20 +789,20 @@ public class SelectManagerScript : MonoBehaviour {
 	{
 		if( iPhoneToMouse.touchCount > 0 )
 		{
-			iPhoneToMouse.pos event1 = iPhoneToMouse.GetTouch( 0 );
+			iPhoneToMouse.pos touch = iPhoneToMouse.GetTouch( 0 );
 			
 			//누르고 처음
-			if( event1.phase ==  TouchPhase.Began )
+			if( touch.phase ==  TouchPhase.Began )
 			{
 				m_fDeltaX = 0.0f;
-				m_vTouch = event1.position;
+				m_vTouch = touch.position;
 				m_fTouchTime = m_fTime;
 				m_bTouch = true;
 			}// if end
 			
 			//누르고 이동
-			else if(event1.phase == TouchPhase.Moved) {
-				m_fDeltaX = (event1.position.x - m_vTouch.x) ;
+			else if(touch.phase == TouchPhase.Moved) {
+				m_fDeltaX = (touch.position.x - m_vTouch.x) ;
 				if( m_bTouch ) 
 				{
 					Vector3 distanceMoved = Camera.main.ScreenToWorldPoint(new Vector3(0,0)) - Camera.main.ScreenToWorldPoint(new Vector3(m_fDeltaX, 0 ,0));
@@ -829,14 +829,14 @@ public class SelectManagerScript : MonoBehaviour {
 				else
 				{
 					m_fDeltaX = 0.0f;
-					m_vTouch = event1.position;
+					m_vTouch = touch.position;
 					m_fTouchTime = m_fTime;
 					m_bTouch = true;
 				}
 			}// if end
 			
 			//손 땔 때 
-			else if(event1.phase == TouchPhase.Ended) {
+			else if(touch.phase == TouchPhase.Ended) {
 				// An Ended without a matching Began or Moved on this screen (for example a touch
 				// that started while the script was disabled) is ignored.
 				if( m_bTouch ) m_bTouch = false;
@@ -852,7 +852,7 @@ public class SelectManagerScript : MonoBehaviour {
 					{
 						RaycastHit hit;
 						
-						Ray ray = Camera.main.ScreenPointToRay( event1.position );
+						Ray ray = Camera.main.ScreenPointToRay( touch.position );
 						
 						if (Physics.Raycast(ray, out hit))
 						{    

@@ -242,9 +242,9 @@ public class StoreManagerScript : MonoBehaviour
 			// A LevelUp popup is queued only if the added kills cross a level boundary, e.g. level
 			// from TotalKill 95 is lower than from 95 + 10 = 105.
 			int iLevel			= data.GetLevel(data.TotalKill);
-			int iLevel2			= data.GetLevel(iTotalKill);
+			int iNewLevel			= data.GetLevel(iTotalKill);
 			
-			if(iLevel < iLevel2 && !m_arrPopUp.ContainsKey("LevelUp"))
+			if(iLevel < iNewLevel && !m_arrPopUp.ContainsKey("LevelUp"))
 			{
 				m_arrPopUp.Add("LevelUp", true);
 			}
@@ -254,7 +254,7 @@ public class StoreManagerScript : MonoBehaviour
 			data.SaveTotalKill();
 			
 			// 무기 목표달성 체크
-			ObjectiveGunLevel(iLevel2);
+			ObjectiveGunLevel(iNewLevel);
 
 			// The global flag is consumed here so the objective popup is not queued again on the
 			// next store visit.
@@ -852,8 +852,8 @@ public class StoreManagerScript : MonoBehaviour
 			var vMove		= transform.position;
 			vMove.x			+= (m_fScrollSpeed * Time.deltaTime * m_fDir);
 
-			bool bCheck		= (m_fDir > 0) ? vMove.x >= m_vTarget.x : vMove.x <= m_vTarget.x;
-			if(bCheck)
+			bool bArrived		= (m_fDir > 0) ? vMove.x >= m_vTarget.x : vMove.x <= m_vTarget.x;
+			if(bArrived)
 			{
 				m_bScroll	= false;
 				vMove.x		= m_vTarget.x;
