@@ -22,7 +22,7 @@ public class PopUpAchievementScript : MonoBehaviour
 	GameObject m_objAllElement;
 	Vector2 m_vTouch;
 	/// <summary>
-	/// Not read by any shown code; row scale is copied from the prefab instead.
+	/// Not read; row scale is copied from the prefab instead.
 	/// </summary>
 	Vector3 m_vTxtScale = new Vector3(38.0f, 38.5f, 1.0f);
 	

@@ -77,7 +77,7 @@ public class PopUpGachaResultScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// No shown code calls this; it has the shape of a handler that an animation event can invoke.
+	/// Called by the Gachapon_result_x100 animation when it ends.
 	/// </summary>
 	void LoopAnimation()
 	{

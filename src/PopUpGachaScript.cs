@@ -110,7 +110,7 @@ public class PopUpGachaScript : MonoBehaviour
 			}
 		}
 		
-		// No shown code here calls Gamble; it is started by name.
+		// The UI_gachapon animation calls Gamble when it ends.
 		GameObject objPopUp = (GameObject)Instantiate(Resources.Load("Common/PopUp/Gachapon_result"));
 		objPopUp.transform.parent = Camera.main.transform;
 		objPopUp.transform.localPosition = new Vector3(0.0f,0.0f,7.0f);

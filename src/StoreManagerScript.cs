@@ -194,8 +194,8 @@ public class StoreManagerScript : MonoBehaviour
 		// 아이템 셋팅을 하고
 		ChangeItem();
 		
-		// Must be cleared after SetItemPosition? No: SetItemPosition does not scroll, it jumps the
-		// list directly, so the flag only needs to start false before Update runs.
+		// SetItemPosition jumps the list without scrolling, so the flag only needs to start false
+		// before Update runs.
 		m_bScroll			= false;
 
 		// 초기 데이터로 셋팅
