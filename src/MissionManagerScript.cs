@@ -309,7 +309,7 @@ public class MissionManagerScript : MonoBehaviour
     /// Each call places the next icon 28 units further left of the base point and bumps the
     /// caller's counter through ref.
     /// </summary>
-    private void CreateSmallIcon(ref int iCount, int iIConCount, SItem Idata)
+    private void CreateSmallIcon(ref int iCount, int iIconCount, SItem Idata)
     {
         GameObject objSmallItem = (GameObject)Instantiate(m_objSmallItem);
                 

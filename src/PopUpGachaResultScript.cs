@@ -57,13 +57,13 @@ public class PopUpGachaResultScript : MonoBehaviour
 		return strString;
 	}
 	
-	void SetItem(int iITem)
+	void SetItem(int iItem)
 	{
-		m_iItem = iITem;
-		transform.FindChild("UI_ItemPosition").transform.FindChild("UI_Item3").renderer.material.mainTexture = GetItemTexture(iITem);
+		m_iItem = iItem;
+		transform.FindChild("UI_ItemPosition").transform.FindChild("UI_Item3").renderer.material.mainTexture = GetItemTexture(iItem);
 		
 		// The largest bundles (ids 6 and 7) play the longer animation.
-		if(iITem == 6 || iITem == 7)
+		if(iItem == 6 || iItem == 7)
 		{
 			animation.Play("Gachapon_result_x100");
 		}
@@ -73,7 +73,7 @@ public class PopUpGachaResultScript : MonoBehaviour
 		}
 		
 		ExText text = transform.FindChild("UI_ItemPosition").transform.FindChild("Text_Benefit").GetComponent<ExText>();
-		text.SetText( GetItemString(iITem) );
+		text.SetText( GetItemString(iItem) );
 	}
 	
 	/// <summary>

@@ -330,7 +330,7 @@ public class StoreManagerScript : MonoBehaviour
 		}
 	}
 
-	private void CreateSmallIcon(ref int iCount, int iIConCount, SItem Idata)
+	private void CreateSmallIcon(ref int iCount, int iIconCount, SItem Idata)
 	{
 		var objParent					= GameObject.Find("Bar_Upper").gameObject;
 		var newSmallItem				= (GameObject)Instantiate(m_objSmallItem);
